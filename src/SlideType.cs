@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// HorizontalSlide is the zero value, so unset fields default to it.
+/// </summary>
+public enum SlideType
+{
+  HorizontalSlide,
+  VerticalSlide,
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// Main is the zero value, so an unset screen field reads as Main.
+/// </summary>
+public enum eNavScreen
+{
+  Main,
+  OpenFeint,
+  OpenFeintX,
+  Social,
+  Analytics,
+  Utility,
+}
