@@ -4,20 +4,6 @@ using System.Collections.Generic;
 using Gree.Unity;
 
 
-/// <summary>
-/// Banner cycle: MoveDown slides to the bottom, ReachedBot waits stayTimer seconds, MoveUp returns
-/// it to the top, ReachedTop idles.
-/// </summary>
-public enum AchieveState
-{
-	None,
-	MoveDown,
-	ReachedBot,
-	MoveUp,
-	ReachedTop,
-}
-
-
 public class Achievement {
 	public string AchievementName;
 	public string AchievementDisplayName;

@@ -23,7 +23,7 @@ public class SoundHandler : MonoBehaviour
 	}
 
 	//Play the audio with respective names which is located in Resources
-	public void Play(string SoundFileName, bool isLoop)
+	public void Play(string SoundFileName, bool isLoop = false)
 	{
 		// Volume is reread from PlayerPrefs on every call, so a value set through SetSFXVolume
 		// alone is overwritten here.

@@ -1,0 +1,210 @@
+// Stand-in for Unity 3.x's static services (Time, Screen, Input, Event, Application, PlayerPrefs, Resources,
+// Physics, GUI, Graphics, Debug): only what the game's scripts call, as DESIGN.md describes.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+	public static class Time
+	{
+		public static float timeScale = 1f;
+		public static float deltaTime { get { return Engine.step * timeScale; } }
+	}
+
+	public static class Screen
+	{
+		public static int width { get { return 960; } }
+		public static int height { get { return 640; } }
+	}
+
+	/// <summary>One pointer serves touch and mouse alike, as on the phone.</summary>
+	public static class Input
+	{
+		public static Vector3 mousePosition { get { return Engine.pointer; } }
+		public static bool GetMouseButtonDown(int button) { return Engine.down && !Engine.wasDown; }
+		public static bool GetMouseButtonUp(int button) { return !Engine.down && Engine.wasDown; }
+		public static bool GetMouseButton(int button) { return Engine.down && Engine.wasDown; }
+		public static int touchCount { get { return Engine.down || Engine.wasDown ? 1 : 0; } }
+		public static Touch[] touches
+		{
+			get
+			{
+				if (touchCount == 0) return new Touch[0];
+				Touch t = new Touch { position = Engine.pointer };
+				t.phase = !Engine.wasDown ? TouchPhase.Began : !Engine.down ? TouchPhase.Ended
+					: Engine.pointer != Engine.lastPointer ? TouchPhase.Moved : TouchPhase.Stationary;
+				return new Touch[] { t };
+			}
+		}
+		public static bool GetKeyDown(KeyCode key) { return Engine.key == key; }
+	}
+
+	public class Event
+	{
+		public EventType type;
+		public static Event current;
+	}
+
+	public static class Application
+	{
+		public static bool isEditor { get { return false; } }
+		public static int loadedLevel { get; internal set; }
+		public static string loadedLevelName { get; internal set; }
+		/// <summary>Takes effect at the end of the frame.</summary>
+		public static void LoadLevel(string name) { Engine.pendingLevel = name; }
+		public static void OpenURL(string url) { Console.WriteLine("open url: " + url); }
+	}
+
+	/// <summary>Kept in memory for the run; a missing key reads 0.</summary>
+	public static class PlayerPrefs
+	{
+		internal static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+		public static int GetInt(string key) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : 0; }
+		public static void SetInt(string key, int value) { values[key] = value; }
+		public static float GetFloat(string key) { object v; return values.TryGetValue(key, out v) && v is float ? (float)v : 0f; }
+		public static void SetFloat(string key, float value) { values[key] = value; }
+		public static void Save() { }
+	}
+
+	/// <summary>Files under the Resources folder beside the build, and the prefabs the host registers.</summary>
+	public static class Resources
+	{
+		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+
+		public static Object Load(string path)
+		{
+			if (path == null) return null;
+			GameObject prefab;
+			if (Engine.prefabs.TryGetValue(path, out prefab)) return prefab;
+			Object o;
+			if (loaded.TryGetValue(path, out o)) return o;
+			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path), name = Path.GetFileName(path);
+			if (File.Exists(file + ".png"))
+			{
+				byte[] b = File.ReadAllBytes(file + ".png");
+				o = new Texture { name = name, width = Int(b, 16), height = Int(b, 20) };
+			}
+			else if (File.Exists(file + ".wav"))
+			{
+				byte[] b = File.ReadAllBytes(file + ".wav");
+				int rate = BitConverter.ToInt32(b, 28);
+				o = new AudioClip { name = name, length = (float)(b.Length - 44) / rate };
+			}
+			else if (File.Exists(file + ".xml")) o = new TextAsset { name = name, text = File.ReadAllText(file + ".xml") };
+			else if (File.Exists(file + ".txt")) o = new TextAsset { name = name, text = File.ReadAllText(file + ".txt") };
+			if (o != null) loaded[path] = o;
+			return o;
+		}
+
+		static int Int(byte[] b, int at) { return b[at] << 24 | b[at + 1] << 16 | b[at + 2] << 8 | b[at + 3]; }
+	}
+
+	public static class Physics
+	{
+		/// <summary>The swept sphere against active colliders on the masked layers; the nearest is returned.</summary>
+		public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float distance, int layerMask)
+		{
+			hitInfo = new RaycastHit();
+			float best = float.MaxValue;
+			foreach (Collider c in Engine.Colliders())
+			{
+				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
+				Vector3 min, max;
+				c.Bounds(out min, out max);
+				Vector3 r = new Vector3(radius, radius, radius);
+				float t;
+				if (Slab(ray, min - r, max + r, out t) && t <= distance && t < best)
+				{
+					best = t;
+					hitInfo.collider = c;
+					hitInfo.distance = t;
+				}
+			}
+			return hitInfo.collider != null;
+		}
+
+		static bool Slab(Ray ray, Vector3 min, Vector3 max, out float t)
+		{
+			float near = 0f, far = float.MaxValue;
+			float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
+			float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
+			for (int i = 0; i < 3; i++)
+			{
+				if (Math.Abs(d[i]) < 1e-6f)
+				{
+					if (o[i] < lo[i] || o[i] > hi[i]) { t = 0; return false; }
+					continue;
+				}
+				float a = (lo[i] - o[i]) / d[i], b = (hi[i] - o[i]) / d[i];
+				near = Math.Max(near, Math.Min(a, b));
+				far = Math.Min(far, Math.Max(a, b));
+			}
+			t = near;
+			return near <= far;
+		}
+	}
+
+	public class GUIStyle
+	{
+		public static GUIStyle none { get { return new GUIStyle(); } }
+	}
+
+	public class GUISkin : Object { }
+
+	/// <summary>Immediate-mode GUI: a button answers true on a pointer release inside its rect (y from the top).
+	/// What a Repaint draws is kept for the host's show.</summary>
+	public static class GUI
+	{
+		public delegate void WindowFunction(int id);
+		static Vector2 offset;
+		static readonly Stack<Vector2> groups = new Stack<Vector2>();
+
+		static bool Draw(string what, Rect r)
+		{
+			Rect at = new Rect(r.x + offset.x, r.y + offset.y, r.width, r.height);
+			if (Event.current.type == EventType.Repaint) Engine.drawn.Add(what + " " + at);
+			Vector2 p = new Vector2(Engine.pointer.x, Screen.height - Engine.pointer.y);
+			return Event.current.type == EventType.MouseUp && at.Contains(p);
+		}
+
+		public static bool Button(Rect position, string text) { return Draw("button \"" + text + "\"", position); }
+		public static bool Button(Rect position, Texture image, GUIStyle style) { return Draw("button " + (image ? image.name : "(none)"), position); }
+		public static void Label(Rect position, string text) { Draw("label \"" + text + "\"", position); }
+		public static string TextField(Rect position, string text) { Draw("field \"" + text + "\"", position); return text; }
+
+		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text)
+		{
+			Draw("window \"" + text + "\"", clientRect);
+			BeginGroup(new Vector2(clientRect.x, clientRect.y));
+			func(id);
+			EndGroup();
+			return clientRect;
+		}
+
+		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
+		{
+			BeginGroup(new Vector2(position.x - scrollPosition.x, position.y - scrollPosition.y));
+			return scrollPosition;
+		}
+		public static void EndScrollView() { EndGroup(); }
+
+		static void BeginGroup(Vector2 by) { groups.Push(offset); offset = new Vector2(offset.x + by.x, offset.y + by.y); }
+		static void EndGroup() { if (groups.Count > 0) offset = groups.Pop(); }
+		internal static void Reset() { groups.Clear(); offset = Vector2.zero; }
+	}
+
+	public static class Graphics
+	{
+		public static void DrawTexture(Rect screenRect, Texture texture, Rect sourceRect, int leftBorder, int rightBorder, int topBorder, int bottomBorder)
+		{
+			Engine.drawn.Add("texture " + (texture ? texture.name : "(none)") + " " + screenRect + " borders " + leftBorder + " " + rightBorder + " " + topBorder + " " + bottomBorder);
+		}
+	}
+
+	public static class Debug
+	{
+		public static void Log(object message) { Console.WriteLine(message); }
+		public static void LogError(object message) { Console.WriteLine("error: " + message); }
+	}
+}
