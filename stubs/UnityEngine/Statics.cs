@@ -79,22 +79,30 @@ namespace UnityEngine
 			if (Engine.prefabs.TryGetValue(path, out prefab)) return prefab;
 			Object o;
 			if (loaded.TryGetValue(path, out o)) return o;
-			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path), name = Path.GetFileName(path);
-			if (File.Exists(file + ".png"))
+			string name = Path.GetFileName(path), file;
+			if ((file = Find(path, ".png")) != null)
 			{
-				byte[] b = File.ReadAllBytes(file + ".png");
+				byte[] b = File.ReadAllBytes(file);
 				o = new Texture { name = name, width = Int(b, 16), height = Int(b, 20) };
 			}
-			else if (File.Exists(file + ".wav"))
+			else if ((file = Find(path, ".wav")) != null)
 			{
-				byte[] b = File.ReadAllBytes(file + ".wav");
+				byte[] b = File.ReadAllBytes(file);
 				int rate = BitConverter.ToInt32(b, 28);
 				o = new AudioClip { name = name, length = (float)(b.Length - 44) / rate };
 			}
-			else if (File.Exists(file + ".xml")) o = new TextAsset { name = name, text = File.ReadAllText(file + ".xml") };
-			else if (File.Exists(file + ".txt")) o = new TextAsset { name = name, text = File.ReadAllText(file + ".txt") };
+			else if ((file = Find(path, ".xml") ?? Find(path, ".txt")) != null) o = new TextAsset { name = name, text = File.ReadAllText(file) };
 			if (o != null) loaded[path] = o;
 			return o;
+		}
+
+		/// <summary>Asset paths are matched without regard to case, as on the systems the game was made on.</summary>
+		static string Find(string path, string extension)
+		{
+			string dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path));
+			if (!Directory.Exists(dir)) return null;
+			string want = Path.GetFileName(path) + extension;
+			return Array.Find(Directory.GetFiles(dir), f => string.Equals(Path.GetFileName(f), want, StringComparison.OrdinalIgnoreCase));
 		}
 
 		static int Int(byte[] b, int at) { return b[at] << 24 | b[at + 1] << 16 | b[at + 2] << 8 | b[at + 3]; }
