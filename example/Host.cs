@@ -158,7 +158,8 @@ public static class Host
 			GUIText x = g.guiText;
 			List<string> parts = new List<string>();
 			if (r != null && r.enabled && !(r is TrailRenderer) && (m == null || r.material.mainTexture))
-				parts.Add((r.material.mainTexture ? r.material.mainTexture.name : "(no texture)") + (r.material.color != Color.white ? " " + r.material.color : ""));
+				parts.Add((r.material.mainTexture ? r.material.mainTexture.name : "(no texture)") + (r.material.color != Color.white ? " " + r.material.color : "")
+					+ (r.material.mainTextureOffset.magnitude > 0 ? " offset " + r.material.mainTextureOffset : ""));
 			if (r is TrailRenderer && r.enabled) parts.Add("trail");
 			if (t != null && t.enabled) parts.Add("gui texture " + (t.texture ? t.texture.name : "(none)"));
 			if (m != null) parts.Add("text \"" + m.text + "\"");

@@ -69,10 +69,10 @@ public class AddScoreGOScreen : MonoBehaviour {
 			gameObject.transform.FindChild("GGMoney").gameObject.active = false;
 			
 
-			// The century-mode leaderboard gets the game time, but localScore still holds the
-			// score, so the comparison in leaderboardHighScore is against a different quantity.
+			// The century-mode leaderboard gets the game time, and localScore holds the same time
+			// for the comparison in leaderboardHighScore.
 			OpenFeint.SubmitHighScore((long)BallGenerator.gameTime, centuryModeOFID);
-			localScore = (long) BallGenerator.score;
+			localScore = (long) BallGenerator.gameTime;
 			OpenFeint.GetLeaderboardHighScore(centuryModeOFID);	
 		}
 		

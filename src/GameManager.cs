@@ -42,11 +42,9 @@ public class GameManager : MonoBehaviour {
 			Activate();
 		}
 
-		// ModeManager ticks once per second of accumulated time, not every frame.
 		if(timer>1.0f)
 		{
 			timer = 0.0f;
-			ModeManager.GetInstance().Update();
 		}
 	}
 

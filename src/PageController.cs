@@ -63,7 +63,7 @@ public class PageController : MonoBehaviour
 
 	private string keyField = string.Empty;
 
-	private int ind = 1;
+	private int ind = 0;
 
 	private string appid = "http://www.facebook.com/dialog/feed? app_id=YOUR_FACEBOOK_APP_ID&";
 

@@ -251,8 +251,9 @@ namespace UnityEngine
 			Component comp = o as Component;
 			if (g != null)
 			{
+				Disable(g);
 				foreach (Transform t in g.transform.children.ToArray()) Kill(t.gameObject);
-				foreach (Component c in g.components.ToArray()) Kill(c);
+				foreach (Component c in g.components.ToArray()) { c.destroyed = true; g.components.Remove(c); }
 				if (g.transform._parent != null) g.transform._parent.children.Remove(g.transform);
 				objects.Remove(g);
 			}
@@ -263,6 +264,18 @@ namespace UnityEngine
 				comp.go.components.Remove(comp);
 			}
 			o.destroyed = true;
+		}
+
+		/// <summary>Every script of a hierarchy about to go gets OnDisable before any of its components goes.</summary>
+		static void Disable(GameObject g)
+		{
+			if (g.destroyed) return;
+			foreach (Component c in g.components.ToArray())
+			{
+				MonoBehaviour b = c as MonoBehaviour;
+				if (b != null && b.awoken && b.enabled && g._active && !g.isAsset) { b.awoken = false; Send(b, "OnDisable"); }
+			}
+			foreach (Transform t in g.transform.children.ToArray()) Disable(t.gameObject);
 		}
 
 		internal static Type FindType(string name)
