@@ -238,8 +238,7 @@ public class AchievementController : MonoBehaviour {
 	
 	public void UnlockAchievements()
 	{
-		// TheTon needs exactly 100, while the others use a minimum; Smasher checks 200 even though
-		// its text reads 20+.
+		// TheTon needs exactly 100, while the others use a minimum.
 		if(GetCurrentAchievementStatus("TheTon") == 100)
 		{
 			SetAchievement("TheTon");
@@ -287,7 +286,7 @@ public class AchievementController : MonoBehaviour {
 			SetAchievement("CatLover");
 			OpenFeint.UnlockAchievement("1681492");
 		}	
-		if(GetCurrentAchievementStatus("Smasher") >= 200)
+		if(GetCurrentAchievementStatus("Smasher") >= 20)
 		{
 			SetAchievement("Smasher");
 			OpenFeint.UnlockAchievement("1681502");	

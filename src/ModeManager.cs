@@ -96,6 +96,7 @@ public class ModeManager {
 		if (BallGenerator.level == 1) {
 			// Bat progress always advances by 1, whatever number was hit.
 			RewardsTracker.GetInstance ().SetCurrentStatus ("Bat", 1);
+			GameObject.FindGameObjectWithTag ("AchievementsController").GetComponent<AchievementController> ().SetCurrentAchievementStatus ("Smasher", ballNumber);
 		}
 
 		// checking if level 3 is reached
