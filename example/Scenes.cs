@@ -100,9 +100,7 @@ public static class Scenes
 		b.triggerPos = new Vector3(0, -4, 0);
 		b.zPos = 2;
 
-		PowerUpGenerator p = Make.Obj("PowerUpGenerator", null, 0, 0, 0).AddComponent<PowerUpGenerator>();
-		p.powerUpPref = Prefabs.PowerUp;
-		p.powerUpTexture = new Texture[] { Make.Tex("power_life"), Make.Tex("power_time"), Make.Tex("power_freeze"), Make.Tex("power_split") };
+		PowerUps();
 
 		GameObject dialog = Make.Obj("DialogManager", null, 0.1984163f, 9.954412f, -7.890817f);
 		dialog.tag = "DialogManager";
@@ -211,6 +209,13 @@ public static class Scenes
 		Make.Quad("CenturyBanner", null, 0, 6, 10, 8, 3, "century").AddComponent<ShowCentury>().renderer.enabled = false;
 	}
 
+	static void PowerUps()
+	{
+		PowerUpGenerator p = Make.Obj("PowerUpGenerator", null, 0, 0, 0).AddComponent<PowerUpGenerator>();
+		p.powerUpPref = Prefabs.PowerUp;
+		p.powerUpTexture = new Texture[] { Make.Tex("power_life"), Make.Tex("power_time"), Make.Tex("power_freeze"), Make.Tex("power_split") };
+	}
+
 	static void Social()
 	{
 		Make.Camera("Main Camera", 0, 0, -100, true, 100);
@@ -224,9 +229,7 @@ public static class Scenes
 		s.ballPref = Prefabs.Ball;
 		s.triggerPos = new Vector3(0, -4, 0);
 		s.zPos = 2;
-		PowerUpGenerator p = Make.Obj("PowerUpGenerator", null, 0, 0, 0).AddComponent<PowerUpGenerator>();
-		p.powerUpPref = Prefabs.PowerUp;
-		p.powerUpTexture = new Texture[] { Make.Tex("power_life"), Make.Tex("power_time"), Make.Tex("power_freeze"), Make.Tex("power_split") };
+		PowerUps();
 		Make.Box(Make.Obj("TestZone", null, 0, 5, 30), 30, 30, 4, true).gameObject.AddComponent<Test>();
 		Make.Sounds();
 	}
