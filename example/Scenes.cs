@@ -159,9 +159,9 @@ public static class Scenes
 		ChangeWinMaterial c = back.AddComponent<ChangeWinMaterial>();
 		c.windowsMaterial = new Material("windows");
 		c.potParticle = c.glassParticle = c.catParticle = c.birdParticle = Prefabs.Particle;
-		string[] names = { "win1", "winL2", "plant1", "bucket1", "cat1", "bird1", "scooter1" };
+		string[] names = { "win1", "winL2", "plant1", "bucket1", "cat1", "bird1", "scooter1", "cat2", "bird2", "cat3", "bird3" };
 		for (int i = 0; i < names.Length; i++)
-			Make.Quad(names[i], back.transform, -12 + 4 * i, (i % 3) * 3 - 2, 0, 2, 2, names[i].TrimEnd('1', '2'));
+			Make.Quad(names[i], back.transform, -20 + 4 * i, (i % 3) * 3 - 2, 0, 2, 2, names[i].TrimEnd('1', '2', '3'));
 		back.transform.FindChild("bucket1").gameObject.AddComponent<ColliderSoundHandler>().soundName = "Ball_hit";
 	}
 
