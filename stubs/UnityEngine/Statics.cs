@@ -190,8 +190,12 @@ namespace UnityEngine
 			return clientRect;
 		}
 
+		/// <summary>A drag inside the view scrolls it, as a finger does on the phone, no further than its content.</summary>
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
 		{
+			Rect at = new Rect(position.x + offset.x, position.y + offset.y, position.width, position.height);
+			if (Event.current.type == EventType.MouseDrag && at.Contains(new Vector2(Engine.pointer.x, Screen.height - Engine.pointer.y)))
+				scrollPosition.y = Mathf.Clamp(scrollPosition.y + Engine.pointer.y - Engine.lastPointer.y, 0f, Math.Max(0f, viewRect.height - position.height));
 			BeginGroup(new Vector2(position.x - scrollPosition.x, position.y - scrollPosition.y));
 			return scrollPosition;
 		}
