@@ -98,7 +98,7 @@ public static class Scenes
 		b.tomatoPref = Prefabs.Tomato;
 		b.orangePref = Prefabs.Orange;
 		b.triggerPos = new Vector3(0, -4, 0);
-		b.zPos = 2;
+		b.zPos = -3;
 
 		PowerUps();
 
