@@ -17,7 +17,7 @@ public static class Host
 		shown.Clear();
 		Engine.scenes = SceneList;
 		Engine.build = name => { Console.WriteLine("scene " + name); Scenes.Build(name); };
-		Engine.Build(Prefabs.Make);
+		Engine.Build(Prefabs.Create);
 		Engine.Load(SceneList[0]);
 	}
 

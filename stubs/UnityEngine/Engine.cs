@@ -74,7 +74,6 @@ namespace UnityEngine
 			Step(Time.deltaTime);
 			foreach (MonoBehaviour b in Scripts()) if (b.started && b.enabled) Send(b, "Update");
 			foreach (MonoBehaviour b in Scripts()) Invokes(b);
-			GUI.Reset();
 			if (down != wasDown || (down && pointer != lastPointer))
 				Gui(!wasDown ? EventType.MouseDown : !down ? EventType.MouseUp : EventType.MouseDrag);
 			drawn.Clear();
