@@ -200,12 +200,13 @@ public class AchievementTests
 		return GameObject.FindGameObjectWithTag("AchievementsController").GetComponent<AchievementController>();
 	}
 
-	/// <summary>Swipes an idle ball (waiting for one) and puts it on the target.</summary>
+	/// <summary>Swipes an idle ball in view, right of the pause button (waiting for one), and puts it on the target.</summary>
 	static string Swipe(string target)
 	{
-		for (int i = 0; i < 40; i++)
+		for (int i = 0; i < 100; i++)
 		{
-			GameObject ball = Array.Find(GameObject.FindGameObjectsWithTag("PlayerBall"), b => b.GetComponent<BallManager>().GetState() == 0);
+			GameObject ball = Array.Find(GameObject.FindGameObjectsWithTag("PlayerBall"), b => b.GetComponent<BallManager>().GetState() == 0
+				&& Camera.main.WorldToViewportPoint(b.transform.position).x > 0.1f && Camera.main.WorldToViewportPoint(b.transform.position).y > 0.1f);
 			if (ball)
 			{
 				Vector3 v = Camera.main.WorldToViewportPoint(ball.transform.position);

@@ -65,7 +65,9 @@ public class ComponentTests
 		{
 			Play.To("SmashMode");
 			string log = Play.Run(game);
-			Assert.Equal(1, Count(log, "Achievement has been unlocked for player."));
+			// A swiped ball may also break a bird or cat on its way: one line for each unlock sent.
+			Assert.Equal(Count(log, "achievement unlocked: "), Count(log, "Achievement has been unlocked for player."));
+			Assert.Contains("achievement unlocked: 1681502", log);
 			Assert.Equal(1, Count(log, "High score was submitted"));
 			// One answer is logged by the logger, one by the game-over screen.
 			Assert.Equal(2, Count(log, "High score: 24, with formatted: 24"));
