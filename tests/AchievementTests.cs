@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -10,12 +9,12 @@ public class AchievementTests
 	public void ScoreInPlayUnlocksOnceBannerSlidesDownAndUpAndGameOverAsksToBrag()
 	{
 		Play.To("SmashMode");
-		AchievementController a = Achievements();
+		AchievementController a = Play.Achievements();
 		string said = Swipe("Board6") + Swipe("Board6") + Swipe("Board6");
 		Assert.Equal(0, PlayerPrefs.GetInt("SmasherAchieved"));
 		said += Swipe("Board6");
 		Assert.Equal("24", GameObject.Find("ScoreNumber").GetComponent<TextMesh>().text);
-		Assert.Equal(1, Lines(said, "achievement unlocked: 1681502"));
+		Assert.Equal(1, Play.Count(said, "achievement unlocked: 1681502"));
 		Assert.Equal(1, PlayerPrefs.GetInt("SmasherAchieved"));
 		Assert.True(a.Achievement.active);
 		Assert.Equal("\"Smasher\"", a.AchText.text);
@@ -84,7 +83,7 @@ public class AchievementTests
 		Assert.Null(back.windowsMaterial.mainTexture);
 		Assert.Equal("win1", w1.mainTexture.name);
 		Assert.Equal("winL2", w2.mainTexture.name);
-		AchievementController a = Achievements();
+		AchievementController a = Play.Achievements();
 		string said = Swipe("bird1");
 		GameObject bird = GameObject.Find("bird1");
 		Assert.False(bird.renderer.enabled);
@@ -113,7 +112,7 @@ public class AchievementTests
 		Play.Run("wait 0.1");
 		StringWriter log = new StringWriter();
 		Console.SetOut(log);
-		AchievementController a = Achievements();
+		AchievementController a = Play.Achievements();
 		a.SetCurrentAchievementStatus("TheTon", 99);
 		a.SetCurrentAchievementStatus("TheTon", 2);
 		Assert.False(a.GetAchievement(0));
@@ -122,7 +121,7 @@ public class AchievementTests
 		a.GetCurrentSession();
 		a.SetCurrentAchievementStatus("TheTon", 0);
 		a.GetCurrentSession();
-		Assert.Equal(2, Lines(log.ToString(), "You have unlocked an achievement."));
+		Assert.Equal(2, Play.Count(log.ToString(), "You have unlocked an achievement."));
 		string[] names = { "Striker", "Slash", "Birdie", "BatACat", "Powered", "HotSpot", "WingsOnFire", "CatLover", "Smasher" };
 		int[] rules = { 3, 3, 1, 1, 5, 1, 3, 3, 20 };
 		string[] ids = { "1681412", "1681422", "1681432", "1681452", "1681462", "1681472", "1681482", "1681492", "1681502" };
@@ -142,7 +141,7 @@ public class AchievementTests
 		Assert.Contains("You have unlocked some achievements.", log.ToString());
 		a.ResetAchievements();
 		a.GetCurrentSession();
-		Assert.Equal(1, Lines(log.ToString(), "some achievements"));
+		Assert.Equal(1, Play.Count(log.ToString(), "some achievements"));
 		for (int i = 0; i < 10; i++)
 		{
 			Assert.Equal(0, a.achievementList[i].CurrentSessionProgress);
@@ -195,25 +194,14 @@ public class AchievementTests
 		Assert.Equal("excellent", Play.Texture("Dialog"));
 	}
 
-	static AchievementController Achievements()
-	{
-		return GameObject.FindGameObjectWithTag("AchievementsController").GetComponent<AchievementController>();
-	}
-
-	/// <summary>Swipes an idle ball in view, right of the pause button (waiting for one), and puts it on the target.</summary>
+	/// <summary>Swipes idle balls right of the pause button until one is hit, and puts it on the target.</summary>
 	static string Swipe(string target)
 	{
-		for (int i = 0; i < 100; i++)
+		for (int i = 0; i < 40; i++, Play.Run("wait 0.2"))
 		{
-			GameObject ball = Array.Find(GameObject.FindGameObjectsWithTag("PlayerBall"), b => b.GetComponent<BallManager>().GetState() == 0
-				&& Camera.main.WorldToViewportPoint(b.transform.position).x > 0.1f && Camera.main.WorldToViewportPoint(b.transform.position).y > 0.1f);
-			if (ball)
-			{
-				Vector3 v = Camera.main.WorldToViewportPoint(ball.transform.position);
-				string said = Play.Run(string.Format(CultureInfo.InvariantCulture, "drag {0} {1} 0 150", v.x * Screen.width, v.y * Screen.height));
-				if (ball.GetComponent<BallManager>().GetState() == 1) return said + Play.Run("hit " + target);
-			}
-			Play.Run("wait 0.1");
+			GameObject ball = Play.Ball(0.1f);
+			string said = Play.Swipe(ball);
+			if (ball.GetComponent<BallManager>().GetState() == 1) return said + Play.Run("hit " + target);
 		}
 		Assert.Fail("no ball to swipe");
 		return null;
@@ -249,10 +237,5 @@ public class AchievementTests
 	static int Count(string name)
 	{
 		return Engine.Objects.FindAll(g => g.name == name).Count;
-	}
-
-	static int Lines(string said, string line)
-	{
-		return said.Split(new[] { line }, StringSplitOptions.None).Length - 1;
 	}
 }

@@ -5,8 +5,6 @@ using Xunit;
 
 public class ComponentTests
 {
-	static int Count(string log, string what) { return log.Split(what).Length - 1; }
-
 	/// <summary>The quoted texts of what the GUI drew last, of one kind (button, field, window).</summary>
 	static string[] Drawn(string kind)
 	{
@@ -19,8 +17,6 @@ public class ComponentTests
 		Vector3 v = Camera.main.WorldToViewportPoint(g.transform.position);
 		return (int)(v.x * Screen.width) + " " + (int)(v.y * Screen.height);
 	}
-
-	static GameObject[] Balls() { return GameObject.FindGameObjectsWithTag("PlayerBall"); }
 
 	[Fact]
 	public void SocialScreenListsSwitchAndEachButtonCallsItsDialog()
@@ -40,7 +36,7 @@ public class ComponentTests
 		f = Drawn("field");
 		log += Play.Run("click 160 350", "click 160 260", "click 160 130");
 		Assert.Contains("social dialog: " + b + " login", log);
-		Assert.Equal(2, Count(log, "connected?: False"));
+		Assert.Equal(2, Play.Count(log, "connected?: False"));
 		Assert.Contains("social dialog: find " + b + " friends \"" + f[0] + "\"", log);
 
 		Play.Run("click 780 510", "wait 0.1");
@@ -49,7 +45,7 @@ public class ComponentTests
 		log += Play.Run("click 160 150", "drag 800 100 0 300", "click 160 60");
 		Assert.Contains("social dialog: share on " + a + " \"" + string.Join("\" \"", f.Take(5)) + "\"", log);
 		Assert.Contains("social dialog: share on " + b + " \"" + string.Join("\" \"", f.Skip(5)) + "\"", log);
-		Assert.Equal(7, Count(log, "SocialSample - OnCancel"));
+		Assert.Equal(7, Play.Count(log, "SocialSample - OnCancel"));
 
 		Play.Run("click 875 610", "wait 0.1");
 		Assert.Empty(Engine.drawn);
@@ -66,11 +62,11 @@ public class ComponentTests
 			Play.To("SmashMode");
 			string log = Play.Run(game);
 			// A swiped ball may also break a bird or cat on its way: one line for each unlock sent.
-			Assert.Equal(Count(log, "achievement unlocked: "), Count(log, "Achievement has been unlocked for player."));
+			Assert.Equal(Play.Count(log, "achievement unlocked: "), Play.Count(log, "Achievement has been unlocked for player."));
 			Assert.Contains("achievement unlocked: 1681502", log);
-			Assert.Equal(1, Count(log, "High score was submitted"));
+			Assert.Equal(1, Play.Count(log, "High score was submitted"));
 			// One answer is logged by the logger, one by the game-over screen.
-			Assert.Equal(2, Count(log, "High score: 24, with formatted: 24"));
+			Assert.Equal(2, Play.Count(log, "High score: 24, with formatted: 24"));
 		}
 		Host.Stop();
 		string after = Play.Run(new[] { "click GGRetryButton" }.Concat(game).ToArray());
@@ -118,7 +114,7 @@ public class ComponentTests
 	{
 		Play.To("Spheres");
 		Play.Run("wait 0.4");
-		GameObject first = Balls()[0];
+		GameObject first = Play.Balls()[0];
 		BallManager state = first.GetComponent<BallManager>();
 		// A ball already in flight is left alone; an idle one is flicked.
 		state.SetState(1);
@@ -130,17 +126,17 @@ public class ComponentTests
 		Assert.True(first.rigidbody.velocity.z > 0);
 
 		Play.Run("wait 3.7");
-		GameObject[] thrown = Balls().Skip(1).ToArray();
+		GameObject[] thrown = Play.Balls().Skip(1).ToArray();
 		Assert.InRange(thrown.Length, 2, 4);
 		Assert.Equal(new[] { 3.5f, 5f, 2f, 3.5f }.Take(thrown.Length), thrown.Select(g => g.transform.position.z));
 
 		PowerUpManager.activePower = 2;
 		Play.Run("wait 0.1");
-		GameObject[] held = Balls().Skip(1 + thrown.Length).ToArray();
+		GameObject[] held = Play.Balls().Skip(1 + thrown.Length).ToArray();
 		Assert.Equal(3, held.Length);
 		Vector3 at = held[1].transform.position;
 		Play.Run("wait 3.5");
-		Assert.Equal(held, Balls().Skip(Balls().Length - 3));
+		Assert.Equal(held, Play.Balls().Skip(Play.Balls().Length - 3));
 		Assert.Equal(at, held[1].transform.position);
 		Play.Run("drag " + At(held[1]) + " 0 150");
 		Assert.Contains(held, g => g.rigidbody.constraints == RigidbodyConstraints.None && g.rigidbody.velocity.z > 0);
@@ -160,7 +156,7 @@ public class ComponentTests
 
 		Vector3 wall = GameObject.Find("BackWall").transform.position;
 		Play.Run("hit BackWall");
-		Assert.DoesNotContain(Balls(), g => (g.transform.position - wall).magnitude < 1);
+		Assert.DoesNotContain(Play.Balls(), g => (g.transform.position - wall).magnitude < 1);
 
 		GameObject trail = GameObject.Find("Trail");
 		Engine.pointer = new Vector3(700, 400, 0);
@@ -177,7 +173,7 @@ public class ComponentTests
 		Assert.False(trail.renderer.enabled);
 
 		Play.To("Spheres");
-		Assert.InRange(Count(Play.Run("hit TestZone", "wait 0.5"), "enetetetetetetetetete"), 10, 15);
+		Assert.InRange(Play.Count(Play.Run("hit TestZone", "wait 0.5"), "enetetetetetetetetete"), 10, 15);
 		Play.Run("wait 2");
 		Assert.DoesNotContain("enetetete", Play.Run("wait 0.5"));
 

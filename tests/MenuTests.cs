@@ -17,6 +17,13 @@ public class MenuTests
 
 	static bool Shown(string name) { return GameObject.Find(name) != null; }
 
+	static void BackToSettings(string button, string screen)
+	{
+		Press(button);
+		Assert.False(Shown(screen));
+		Assert.True(Shown("SettingsBG"));
+	}
+
 	static string Url(string pressed)
 	{
 		return pressed.Split('\n').Single(l => l.StartsWith("open url: http"));
@@ -105,9 +112,7 @@ public class MenuTests
 		Assert.True(Shown("PadGO"));
 		Assert.False(Shown("TicketGO"));
 		Assert.Contains("alert: Special Reward! | Buy the full version", Press("CarWin"));
-		Press("RewardBackButton");
-		Assert.False(Shown("RewardsBG"));
-		Assert.True(Shown("SettingsBG"));
+		BackToSettings("RewardBackButton", "RewardsBG");
 	}
 
 	static void Page(int k)
@@ -136,9 +141,7 @@ public class MenuTests
 			Press("HelpBackwardButton");
 			Page(Math.Max(p, 0));
 		}
-		Press("HelpBackButton");
-		Assert.False(Shown("HelpBG"));
-		Assert.True(Shown("SettingsBG"));
+		BackToSettings("HelpBackButton", "HelpBG");
 	}
 
 	[Fact]
@@ -165,9 +168,7 @@ public class MenuTests
 		Assert.False(last.active);
 		Play.Run("wait 1");
 		Assert.True(first.active);
-		Press("CreditBackButton");
-		Assert.False(Shown("CreditsBG"));
-		Assert.True(Shown("SettingsBG"));
+		BackToSettings("CreditBackButton", "CreditsBG");
 	}
 
 	[Fact]

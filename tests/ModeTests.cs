@@ -8,18 +8,6 @@ public class ModeTests
 {
 	static readonly int[] pay = { 500, 1000, 2000, 3000, 5000, 0 };
 
-	// An idle ball in view, right of left (off the pause button).
-	static GameObject Ball(float left = 0f)
-	{
-		for (int i = 0; i < 100; i++, Play.Run("wait 0.1"))
-			foreach (GameObject g in Balls())
-			{
-				BallManager b = g.GetComponent<BallManager>();
-				if (b.GetState() == 0 && b.activeTime > 0.2f && b.activeTime < 2f && Camera.main.WorldToViewportPoint(g.transform.position).x > left) return g;
-			}
-		return null;
-	}
-
 	// A prop mid-screen, in the swipe's reach, with no splat over it.
 	static GameObject Prop()
 	{
@@ -31,15 +19,6 @@ public class ModeTests
 			}
 		return null;
 	}
-
-	// A swipe across the object's screen point.
-	static string Swipe(GameObject g, int dy = 150)
-	{
-		Vector3 v = Camera.main.WorldToViewportPoint(g.transform.position);
-		return Play.Run("drag " + (int)(v.x * Screen.width) + " " + (int)(v.y * Screen.height - dy * 0.4f) + " 0 " + dy);
-	}
-
-	static GameObject[] Balls() { return GameObject.FindGameObjectsWithTag("PlayerBall"); }
 
 	static string Text(string name) { return GameObject.Find(name).GetComponent<TextMesh>().text; }
 
@@ -60,20 +39,20 @@ public class ModeTests
 	{
 		Play.To("SmashMode");
 		// A throw every 1 to 2 s; no fault printed.
-		HashSet<GameObject> seen = new HashSet<GameObject>(Balls());
+		HashSet<GameObject> seen = new HashSet<GameObject>(Play.Balls());
 		List<int> thrown = new List<int>();
 		string o = string.Empty;
 		for (int frame = 0; frame < 240; frame++)
 		{
 			o += Play.Run("wait 0.034");
-			foreach (GameObject g in Balls()) if (seen.Add(g)) thrown.Add(frame);
+			foreach (GameObject g in Play.Balls()) if (seen.Add(g)) thrown.Add(frame);
 		}
 		Assert.True(thrown.Count >= 3);
 		Assert.DoesNotContain("Exception", o);
 		for (int i = 1; i < thrown.Count; i++) Assert.InRange(thrown[i] - thrown[i - 1], 30, 61);
 		Assert.Equal("50", Text("Timer"));
 
-		Assert.Contains("Ball_hit", Swipe(Ball()));
+		Assert.Contains("Ball_hit", Play.Swipe(Play.Ball()));
 		Play.Run("hit Board3");
 		Assert.Equal("3", Text("ScoreNumber"));
 		Assert.Equal(1, RewardsTracker.GetInstance().GetCurrentStatus("Bat"));
@@ -83,12 +62,12 @@ public class ModeTests
 		Play.Run("wait 1.3");
 		Assert.Equal(1, board.frameNumber);
 
-		Assert.Contains("hitting ", Swipe(Prop()));
+		Assert.Contains("hitting ", Play.Swipe(Prop()));
 		Assert.NotNull(GameObject.Find("Splat(Clone)"));
-		Assert.DoesNotContain("Ball_hit", Swipe(Ball()));
+		Assert.DoesNotContain("Ball_hit", Play.Swipe(Play.Ball()));
 		Play.Run("wait 3.5");
 		Assert.Null(GameObject.Find("Splat(Clone)"));
-		Assert.Contains("Ball_hit", Swipe(Ball()));
+		Assert.Contains("Ball_hit", Play.Swipe(Play.Ball()));
 
 		string end = Play.Run("wait 50");
 		Assert.Equal("" + BallGenerator.score, Text("Score"));
@@ -111,7 +90,7 @@ public class ModeTests
 		for (int i = 1; i <= 6; i++) Assert.Equal("piggy_" + before[i - 1], Play.Texture("Piggy" + i));
 
 		string piggy = "Piggy" + (Array.IndexOf(before, 5) + 1);
-		Swipe(Ball());
+		Play.Swipe(Play.Ball());
 		string o = Play.Run("hit " + piggy);
 		Assert.Equal("5000", Text("ScoreNumber"));
 		foreach (string reward in new[] { "Helmet", "Shoe", "Ticket" }) Assert.Equal(5000, RewardsTracker.GetInstance().GetCurrentStatus(reward));
@@ -125,7 +104,7 @@ public class ModeTests
 		// Two reshuffles keeping the order is too rare to matter.
 		string other = "Piggy" + (piggy == "Piggy1" ? 2 : 1);
 		int paid = 5000 + pay[Play.Texture(other)[6] - '1'];
-		Ball();
+		Play.Ball();
 		Play.Run("hit " + other);
 		Assert.Equal("" + paid, Text("ScoreNumber"));
 		Assert.True(!before.SequenceEqual(after) || !after.SequenceEqual(Numbers("Piggy")));
@@ -148,11 +127,11 @@ public class ModeTests
 		Assert.Equal("00:00", Text("Timer"));
 		int[] before = Numbers("LevelBall");
 		for (int i = 1; i <= 6; i++) Assert.Equal("ball_" + before[i - 1], GameObject.Find("LevelBall" + i).transform.GetChild(0).renderer.material.mainTexture.name);
-		Swipe(Ball());
+		Play.Swipe(Play.Ball());
 		Play.Run("hit LevelBall2");
 		Assert.Equal("" + before[1], Text("ScoreNumber"));
 		int[] after = Numbers("LevelBall");
-		Ball();
+		Play.Ball();
 		Play.Run("hit LevelBall5");
 		Assert.Equal("" + (before[1] + after[4]), Text("ScoreNumber"));
 		Assert.True(!before.SequenceEqual(after) || !after.SequenceEqual(Numbers("LevelBall")));
@@ -202,7 +181,7 @@ public class ModeTests
 			board.SetBoardNumber(k);
 			board.SwapTextures();
 			int score = BallGenerator.score, coins = Engine.Objects.Count(g => g.name == "Coin(Clone)");
-			Ball();
+			Play.Ball();
 			Play.Run("hit Piggy" + k);
 			Assert.Equal(pay[k - 1], BallGenerator.score - score);
 			Assert.Equal(coins + (k < 6 ? 1 : 0), Engine.Objects.Count(g => g.name == "Coin(Clone)"));
@@ -218,13 +197,13 @@ public class ModeTests
 		for (int i = 0; i < 6; i++)
 		{
 			GameObject.Find("LevelBall" + (i + 1)).GetComponent<ScoreLevelBallMovement>().SetBallNumber(hits[i]);
-			Ball();
+			Play.Ball();
 			Play.Run("hit LevelBall" + (i + 1));
 			Assert.Equal(streak[i], ScoreLevelBallMovement.count);
 			Assert.Equal(streak[i], ModeManager.GetInstance().count);
 		}
 		// A ball swiped down hits no number; its time-out ends the streak.
-		Swipe(Ball(0.15f), -150);
+		Play.Swipe(Play.Ball(0.15f), -150);
 		Play.Run("wait 5");
 		Assert.Equal(0, ScoreLevelBallMovement.count);
 	}
@@ -260,9 +239,9 @@ public class ModeTests
 		}
 		// A prop, a hit ball and an idle ball checked at one instant.
 		BallManager prop = Prop().GetComponent<BallManager>();
-		Swipe(Ball());
-		BallManager hit = Balls().Select(g => g.GetComponent<BallManager>()).First(b => b.GetState() == 1);
-		BallManager idle = Ball().GetComponent<BallManager>();
+		Play.Swipe(Play.Ball());
+		BallManager hit = Play.Balls().Select(g => g.GetComponent<BallManager>()).First(b => b.GetState() == 1);
+		BallManager idle = Play.Ball().GetComponent<BallManager>();
 		int lives = GameManager.lifeCount;
 		prop.CheckIdleStatus();
 		hit.CheckIdleStatus();

@@ -41,6 +41,35 @@ public static class Play
 		return Run("load " + scene, "wait 0.1");
 	}
 
+	/// <summary>How many times the text holds what.</summary>
+	public static int Count(string text, string what) { return text.Split(what).Length - 1; }
+
+	public static AchievementController Achievements()
+	{
+		return GameObject.FindGameObjectWithTag("AchievementsController").GetComponent<AchievementController>();
+	}
+
+	public static GameObject[] Balls() { return GameObject.FindGameObjectsWithTag("PlayerBall"); }
+
+	/// <summary>An idle ball in view, right of left (off the pause button), waiting for one.</summary>
+	public static GameObject Ball(float left = 0f)
+	{
+		for (int i = 0; i < 100; i++, Run("wait 0.1"))
+			foreach (GameObject g in Balls())
+			{
+				BallManager b = g.GetComponent<BallManager>();
+				if (b.GetState() == 0 && b.activeTime > 0.2f && b.activeTime < 2f && Camera.main.WorldToViewportPoint(g.transform.position).x > left) return g;
+			}
+		return null;
+	}
+
+	/// <summary>A swipe across the object's screen point.</summary>
+	public static string Swipe(GameObject g, int dy = 150)
+	{
+		Vector3 v = Camera.main.WorldToViewportPoint(g.transform.position);
+		return Run("drag " + (int)(v.x * Screen.width) + " " + (int)(v.y * Screen.height - dy * 0.4f) + " 0 " + dy);
+	}
+
 	public static string Texture(string name)
 	{
 		Texture t = GameObject.Find(name).renderer.material.mainTexture;

@@ -5,16 +5,6 @@ using Xunit;
 
 public class PlayFlowTests
 {
-	static AchievementController Achievements()
-	{
-		return GameObject.FindGameObjectWithTag("AchievementsController").GetComponent<AchievementController>();
-	}
-
-	static GameObject[] Balls()
-	{
-		return GameObject.FindGameObjectsWithTag("PlayerBall");
-	}
-
 	/// <summary>Waits for the next power-up to cross the field.</summary>
 	static GameObject Next()
 	{
@@ -50,7 +40,7 @@ public class PlayFlowTests
 		Take(1);
 		Assert.Null(GameObject.Find("PowerUp(Clone)"));
 		Assert.True(BallGenerator.gameTime > time + 9);
-		Assert.Equal(1, Achievements().GetCurrentAchievementStatus("Powered"));
+		Assert.Equal(1, Play.Achievements().GetCurrentAchievementStatus("Powered"));
 	}
 
 	[Fact]
@@ -64,13 +54,13 @@ public class PlayFlowTests
 
 		Take(2);
 		Play.Run("wait 0.2");
-		Assert.Equal(3, Balls().Count(b => b.rigidbody.constraints == RigidbodyConstraints.FreezePosition));
-		HashSet<GameObject> before = new HashSet<GameObject>(Balls());
+		Assert.Equal(3, Play.Balls().Count(b => b.rigidbody.constraints == RigidbodyConstraints.FreezePosition));
+		HashSet<GameObject> before = new HashSet<GameObject>(Play.Balls());
 		Play.Run("wait 3.5");
-		Assert.All(Balls(), b => Assert.Contains(b, before));
+		Assert.All(Play.Balls(), b => Assert.Contains(b, before));
 		Play.Run("wait 2.5");
 		Assert.Equal(-1, PowerUpManager.activePower);
-		Assert.Contains(Balls(), b => !before.Contains(b));
+		Assert.Contains(Play.Balls(), b => !before.Contains(b));
 
 		Take(3);
 		Assert.True(BallGenerator.inSplitMode);
@@ -78,15 +68,15 @@ public class PlayFlowTests
 		for (int i = 0; i < 30 && !ball; i++)
 		{
 			Play.Run("wait 0.1");
-			ball = Balls().LastOrDefault(b => b.GetComponent<BallManager>().GetState() == 0 && b.transform.position.z < 10 && b.transform.position.y > -2);
+			ball = Play.Balls().LastOrDefault(b => b.GetComponent<BallManager>().GetState() == 0 && b.transform.position.z < 10 && b.transform.position.y > -2);
 		}
 		Vector3 v = Camera.main.WorldToViewportPoint(ball.transform.position);
-		before = new HashSet<GameObject>(Balls());
+		before = new HashSet<GameObject>(Play.Balls());
 		Assert.Contains("Ball_hit", Play.Run("drag " + (int)(v.x * Screen.width) + " " + (int)(v.y * Screen.height) + " 0 150"));
-		Assert.Single(Balls(), b => !before.Contains(b) && b.GetComponent<BallManager>().GetState() == 1);
+		Assert.Single(Play.Balls(), b => !before.Contains(b) && b.GetComponent<BallManager>().GetState() == 1);
 		Assert.False(BallGenerator.inSplitMode);
 		Assert.Equal(-1, PowerUpManager.activePower);
-		Assert.Equal(3, Achievements().GetCurrentAchievementStatus("Powered"));
+		Assert.Equal(3, Play.Achievements().GetCurrentAchievementStatus("Powered"));
 	}
 
 	[Fact]
@@ -119,17 +109,21 @@ public class PlayFlowTests
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Null(GameObject.FindGameObjectWithTag("PauseMenu"));
 
-		Achievements().SetCurrentAchievementStatus("Powered", 2);
 		Play.Run("wait 1", "click 40 30");
-		Assert.Contains("scene KnockMode", Play.Run("click PauseRestartButton"));
+		Leaves("PauseRestartButton", "KnockMode");
 		Assert.Equal(1f, Time.timeScale);
-		Assert.Equal(0, Achievements().GetCurrentAchievementStatus("Powered"));
 
-		Achievements().SetCurrentAchievementStatus("Powered", 2);
 		Play.Run("wait 1", "click 40 30");
-		Assert.Contains("scene MainMenu", Play.Run("click PauseQuitButton"));
+		Leaves("PauseQuitButton", "MainMenu");
 		Assert.Equal(1f, Time.timeScale);
-		Assert.Equal(0, Achievements().GetCurrentAchievementStatus("Powered"));
+	}
+
+	/// <summary>Presses the button with session progress made: the scene loads and the progress is reset.</summary>
+	static void Leaves(string button, string scene)
+	{
+		Play.Achievements().SetCurrentAchievementStatus("Powered", 2);
+		Assert.Contains("scene " + scene, Play.Run("click " + button));
+		Assert.Equal(0, Play.Achievements().GetCurrentAchievementStatus("Powered"));
 	}
 
 	/// <summary>Plays KnockMode from the start until the missed balls have cost every life.</summary>
@@ -149,9 +143,7 @@ public class PlayFlowTests
 		Assert.Null(GameObject.Find("GGScore"));
 		Assert.Equal(1, PlayerPrefs.GetInt("winnerWinnerChickenDinner"));
 
-		Achievements().SetCurrentAchievementStatus("Powered", 2);
-		Assert.Contains("scene KnockMode", Play.Run("click GGRetryButton"));
-		Assert.Equal(0, Achievements().GetCurrentAchievementStatus("Powered"));
+		Leaves("GGRetryButton", "KnockMode");
 	}
 
 	[Fact]
@@ -162,9 +154,7 @@ public class PlayFlowTests
 		LoseKnock();
 		Assert.Equal(0, PlayerPrefs.GetInt("winnerWinnerChickenDinner"));
 
-		Achievements().SetCurrentAchievementStatus("Powered", 2);
-		Assert.Contains("scene MainMenu", Play.Run("click GGQuitButton"));
-		Assert.Equal(0, Achievements().GetCurrentAchievementStatus("Powered"));
+		Leaves("GGQuitButton", "MainMenu");
 	}
 
 	[Fact]
