@@ -115,6 +115,10 @@ public static class Host
 			Frames(1);
 			break;
 		}
+		case "type":
+			Engine.typed = string.Join(" ", w, 1, w.Length - 1);
+			Frames(1);
+			break;
 		case "show":
 			Show();
 			break;

@@ -16,11 +16,12 @@ public class AchievementTests
 		Assert.Equal("24", GameObject.Find("ScoreNumber").GetComponent<TextMesh>().text);
 		Assert.Equal(1, Play.Count(said, "achievement unlocked: 1681502"));
 		Assert.Equal(1, PlayerPrefs.GetInt("SmasherAchieved"));
-		Assert.True(a.Achievement.active);
-		Assert.Equal("\"Smasher\"", a.AchText.text);
-		Assert.Equal("Get a score of 20+ in smash mode.", a.AchDescription.text);
 		Play.Run("wait 1.1");
 		Assert.Equal(160f, a.Achievement.transform.localPosition.y);
+		string shown = Play.Run("show");
+		Assert.Contains("Achievement: AchievementBanner", shown);
+		Assert.Contains("AchText: text \"\"Smasher\"\"", shown);
+		Assert.Contains("AchDescription: text \"Get a score of 20+ in smash mode.\"", shown);
 		Play.Run("wait 2.8");
 		Assert.Equal(160f, a.Achievement.transform.localPosition.y);
 		Play.Run("wait 1.3");

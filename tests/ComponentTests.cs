@@ -52,6 +52,14 @@ public class ComponentTests
 	}
 
 	[Fact]
+	public void TextTypedIntoTheFriendSearchFieldReachesItsDialog()
+	{
+		Play.To("Social");
+		string log = Play.Run("click 470 510", "click 500 170", "type hello there", "click 160 130");
+		Assert.Contains("social dialog: find Twitter friends \"hello there\"", log);
+	}
+
+	[Fact]
 	public void SdkAnswersAreLoggedUntilTheLoggerIsDisabledOrQuits()
 	{
 		string[] game = { "wait 1", "drag Ball(Clone) 0 150", "hit Board6", "wait 1", "drag Ball(Clone) 0 150", "hit Board6",

@@ -102,6 +102,23 @@ public class PlayFlowTests
 	}
 
 	[Fact]
+	public void ASwipeAcrossABallReleasedOverThePauseButtonLeavesTheGameRunning()
+	{
+		Play.To("SmashMode");
+		GameObject ball = null;
+		for (int i = 0; i < 20 && (!ball || ball.GetComponent<BallManager>().GetState() != 1); i++)
+		{
+			ball = Play.Ball(0.1f);
+			Vector3 v = Camera.main.WorldToViewportPoint(ball.transform.position);
+			int x = (int)(v.x * Screen.width), y = (int)(v.y * Screen.height);
+			Play.Run("drag " + x + " " + y + " " + (40 - x) + " " + (30 - y));
+			Assert.Equal(1f, Time.timeScale);
+		}
+		Assert.Equal(1, ball.GetComponent<BallManager>().GetState());
+		Assert.Null(GameObject.FindGameObjectWithTag("PauseMenu"));
+	}
+
+	[Fact]
 	public void BackKeyResumesRestartReloadsAndQuitLeavesAllResettingProgress()
 	{
 		Play.To("KnockMode");

@@ -22,6 +22,8 @@ namespace UnityEngine
 		public static Vector3 pointer;
 		public static bool down;
 		public static KeyCode key;
+		/// <summary>What the phone's keyboard typed, for the text field last pressed to take.</summary>
+		public static string typed;
 
 		internal static Vector3 lastPointer;
 		internal static bool wasDown;
@@ -46,10 +48,10 @@ namespace UnityEngine
 			return go;
 		}
 
-		/// <summary>Builds a scene now: what is not kept is destroyed, the host builds the new objects, then they wake.</summary>
+		/// <summary>Builds a scene now: each hierarchy whose root is not kept is destroyed, the host builds the new objects, then they wake.</summary>
 		public static void Load(string name)
 		{
-			foreach (GameObject g in objects.ToArray()) if (!g.keep && !g.isAsset) Kill(g);
+			foreach (GameObject g in objects.ToArray()) if (g.transform._parent == null && !g.keep && !g.isAsset) Kill(g);
 			Application.loadedLevel = Array.IndexOf(scenes, name);
 			Application.loadedLevelName = name;
 			Build(() => build(name));
@@ -108,6 +110,7 @@ namespace UnityEngine
 			down = wasDown = false;
 			pointer = lastPointer = Vector3.zero;
 			key = KeyCode.None;
+			typed = null;
 			pendingLevel = null;
 			OpenFeint.scores.Clear();
 		}
@@ -115,7 +118,8 @@ namespace UnityEngine
 		static void Gui(EventType type)
 		{
 			Event.current = new Event { type = type };
-			foreach (MonoBehaviour b in Scripts()) if (b.enabled) { GUI.Reset(); Send(b, "OnGUI"); }
+			if (type == EventType.MouseDown) GUI.hot = 0;
+			foreach (MonoBehaviour b in Scripts()) if (b.enabled) { GUI.Reset(b); Send(b, "OnGUI"); }
 		}
 
 		static void Invokes(MonoBehaviour b)

@@ -160,26 +160,52 @@ namespace UnityEngine
 
 	public class GUISkin : Object { }
 
-	/// <summary>Immediate-mode GUI: a button answers true on a pointer release inside its rect (y from the top).
-	/// What a Repaint draws is kept for the host's show.</summary>
+	/// <summary>Immediate-mode GUI (y from the top): a button answers true on a pointer release over it that follows
+	/// a press begun on it; the text field last pressed takes what is typed. What a Repaint draws is kept for the host's show.</summary>
 	public static class GUI
 	{
 		public delegate void WindowFunction(int id);
 		static Vector2 offset;
 		static readonly Stack<Vector2> groups = new Stack<Vector2>();
+		static readonly Stack<Rect> views = new Stack<Rect>();
+		/// <summary>Controls are told apart, as the engine does, by their script and their order in its OnGUI.</summary>
+		static long script, control;
+		internal static long hot, focus;
 
+		/// <summary>Draws on Repaint; answers whether the pointer is on the control and in the scroll view it is in.</summary>
 		static bool Draw(string what, Rect r)
 		{
 			Rect at = new Rect(r.x + offset.x, r.y + offset.y, r.width, r.height);
 			if (Event.current.type == EventType.Repaint) Engine.drawn.Add(what + " " + at);
 			Vector2 p = new Vector2(Engine.pointer.x, Screen.height - Engine.pointer.y);
-			return Event.current.type == EventType.MouseUp && at.Contains(p);
+			return at.Contains(p) && (views.Count == 0 || views.Peek().Contains(p));
 		}
 
-		public static bool Button(Rect position, string text) { return Draw("button \"" + text + "\"", position); }
-		public static bool Button(Rect position, Texture image, GUIStyle style) { return Draw("button " + (image ? image.name : "(none)"), position); }
+		static bool Pressed(string what, Rect r)
+		{
+			long id = script + ++control;
+			bool on = Draw(what, r);
+			if (on && Event.current.type == EventType.MouseDown) hot = id;
+			return on && Event.current.type == EventType.MouseUp && hot == id;
+		}
+
+		public static bool Button(Rect position, string text) { return Pressed("button \"" + text + "\"", position); }
+		public static bool Button(Rect position, Texture image, GUIStyle style) { return Pressed("button " + (image ? image.name : "(none)"), position); }
 		public static void Label(Rect position, string text) { Draw("label \"" + text + "\"", position); }
-		public static string TextField(Rect position, string text) { Draw("field \"" + text + "\"", position); return text; }
+
+		/// <summary>What the phone's keyboard typed (Engine.typed, from the host) goes once into the field last pressed,
+		/// which hands it back to be kept by its script, as the engine's edits are.</summary>
+		public static string TextField(Rect position, string text)
+		{
+			long id = script + ++control;
+			if (id == focus && Engine.typed != null) { text = Engine.typed; Engine.typed = null; }
+			if (Draw("field \"" + text + "\"", position) && Event.current.type == EventType.MouseDown)
+			{
+				focus = id;
+				Engine.typed = null;
+			}
+			return text;
+		}
 
 		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text)
 		{
@@ -196,14 +222,15 @@ namespace UnityEngine
 			Rect at = new Rect(position.x + offset.x, position.y + offset.y, position.width, position.height);
 			if (Event.current.type == EventType.MouseDrag && at.Contains(new Vector2(Engine.pointer.x, Screen.height - Engine.pointer.y)))
 				scrollPosition.y = Mathf.Clamp(scrollPosition.y + Engine.pointer.y - Engine.lastPointer.y, 0f, Math.Max(0f, viewRect.height - position.height));
+			views.Push(at);
 			BeginGroup(new Vector2(position.x - scrollPosition.x, position.y - scrollPosition.y));
 			return scrollPosition;
 		}
-		public static void EndScrollView() { EndGroup(); }
+		public static void EndScrollView() { EndGroup(); if (views.Count > 0) views.Pop(); }
 
 		static void BeginGroup(Vector2 by) { groups.Push(offset); offset = new Vector2(offset.x + by.x, offset.y + by.y); }
 		static void EndGroup() { if (groups.Count > 0) offset = groups.Pop(); }
-		internal static void Reset() { groups.Clear(); offset = Vector2.zero; }
+		internal static void Reset(Object owner) { groups.Clear(); views.Clear(); offset = Vector2.zero; script = (long)owner.id << 20; control = 0; }
 	}
 
 	public static class Graphics
