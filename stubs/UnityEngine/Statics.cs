@@ -170,15 +170,20 @@ namespace UnityEngine
 		static readonly Stack<Rect> views = new Stack<Rect>();
 		/// <summary>Controls are told apart, as the engine does, by their script and their order in its OnGUI.</summary>
 		static long script, control;
-		internal static long hot, focus;
+		internal static long hot;
+		static long focus;
+
+		/// <summary>A rect where the groups it is in put it on the screen.</summary>
+		static Rect At(Rect r) { return new Rect(r.x + offset.x, r.y + offset.y, r.width, r.height); }
+		/// <summary>The pointer in GUI coordinates (y from the top).</summary>
+		static Vector2 point { get { return new Vector2(Engine.pointer.x, Screen.height - Engine.pointer.y); } }
 
 		/// <summary>Draws on Repaint; answers whether the pointer is on the control and in the scroll view it is in.</summary>
 		static bool Draw(string what, Rect r)
 		{
-			Rect at = new Rect(r.x + offset.x, r.y + offset.y, r.width, r.height);
+			Rect at = At(r);
 			if (Event.current.type == EventType.Repaint) Engine.drawn.Add(what + " " + at);
-			Vector2 p = new Vector2(Engine.pointer.x, Screen.height - Engine.pointer.y);
-			return at.Contains(p) && (views.Count == 0 || views.Peek().Contains(p));
+			return at.Contains(point) && (views.Count == 0 || views.Peek().Contains(point));
 		}
 
 		static bool Pressed(string what, Rect r)
@@ -219,8 +224,8 @@ namespace UnityEngine
 		/// <summary>A drag inside the view scrolls it, as a finger does on the phone, no further than its content.</summary>
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
 		{
-			Rect at = new Rect(position.x + offset.x, position.y + offset.y, position.width, position.height);
-			if (Event.current.type == EventType.MouseDrag && at.Contains(new Vector2(Engine.pointer.x, Screen.height - Engine.pointer.y)))
+			Rect at = At(position);
+			if (Event.current.type == EventType.MouseDrag && at.Contains(point))
 				scrollPosition.y = Mathf.Clamp(scrollPosition.y + Engine.pointer.y - Engine.lastPointer.y, 0f, Math.Max(0f, viewRect.height - position.height));
 			views.Push(at);
 			BeginGroup(new Vector2(position.x - scrollPosition.x, position.y - scrollPosition.y));
