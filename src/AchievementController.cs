@@ -373,7 +373,7 @@ public class AchievementController : MonoBehaviour {
 			
 			case 2:
 				triggerAchievementFall = !currentList[1].triggerAchievementFall;
-				AchText.text = currentList[i].AchievementName;
+				AchText.text = currentList[i].AchievementDisplayName;
 				AchDescription.text = currentList[i].AchievementText;
 				break;
 			}

@@ -99,6 +99,11 @@ public class AddScoreGOScreen : MonoBehaviour {
         }
         
     }
+	
+	// The fetch event is static, so a screen that goes lets go of it.
+	void OnDestroy () {
+		CallbackFetcherOpenFeint.OnLeaderboardHighScoreFetched -= leaderboardHighScore;
+	}
 	// Update is called once per frame
 	void Update () {
 		timerCount += Time.deltaTime;

@@ -149,6 +149,9 @@ public class AnimationComponent : MonoBehaviour
 		if(!bPause)
 		{
 		frameNumber=frameNumber+1;
+		// A clip played from a frame short of its start begins at its first frame.
+		if(frameNumber<minFrame)
+			frameNumber=minFrame;
 		// Past the clip end the frame wraps to the clip start; a play-once clip also pauses there.
 		if(frameNumber>maxFrame)
 		{

@@ -239,10 +239,11 @@ public class BallGenerator : MonoBehaviour
 		if(stopInput)
 			return;
 		
-		// On device the first touch is used; in the editor mouse events stand in for it.
+		// On device the first touch is used, once a frame (on Repaint, as OnGUI runs for several
+		// events a frame); in the editor mouse events stand in for it.
 		if(!Application.isEditor)
 		{
-			if (Input.touchCount > 0)
+			if (Input.touchCount > 0 && Event.current.type == EventType.Repaint)
 			{
 				if(Input.touches[0].phase == TouchPhase.Began || Input.touches[0].phase == TouchPhase.Stationary)
 				{
@@ -354,19 +355,19 @@ public class BallGenerator : MonoBehaviour
 							float ang1 = 5f;
 							
 							float rx = f1.x*Mathf.Cos(ang1) - f1.y*Mathf.Sin(ang1);
-							float ry = f1.y*Mathf.Cos(ang1) - f1.x*Mathf.Sin(ang1);
+							float ry = f1.y*Mathf.Cos(ang1) + f1.x*Mathf.Sin(ang1);
 							print(rx + "   " + ry);
-							f1.x += rx;
-							f1.y += ry;
+							f1.x = rx;
+							f1.y = ry;
 							
 							ball.rigidbody.velocity = Vector3.zero;
 							ball.rigidbody.AddForce(f1);
 								
 							ang1 = -5f;
 							 rx = force.x*Mathf.Cos(ang1) - force.y*Mathf.Sin(ang1);
-							 ry = force.y*Mathf.Cos(ang1) - force.x*Mathf.Sin(ang1);
-							force.x += rx;
-							force.y += ry;
+							 ry = force.y*Mathf.Cos(ang1) + force.x*Mathf.Sin(ang1);
+							force.x = rx;
+							force.y = ry;
 							print(rx + "   " + ry);
 							hit.rigidbody.velocity = Vector3.zero;
 							hit.rigidbody.AddForce(force);
@@ -497,7 +498,7 @@ public class BallGenerator : MonoBehaviour
 						if(force.y > 3300f)
 							force.y = 3300f;
 						
-						if(PowerUpManager.activePower == 3)
+						if(PowerUpManager.activePower == 3 && bm.GetState() == 0)
 						{
 							Vector3 tpos = hit.collider.gameObject.transform.position; 
 							
@@ -507,17 +508,18 @@ public class BallGenerator : MonoBehaviour
 							float ang1 = 5f;
 							
 							float rx = f1.x*Mathf.Cos(ang1) - f1.y*Mathf.Sin(ang1);
-							float ry = f1.y*Mathf.Cos(ang1) - f1.x*Mathf.Sin(ang1);
-							f1.x += rx;
-							f1.y += ry;
+							float ry = f1.y*Mathf.Cos(ang1) + f1.x*Mathf.Sin(ang1);
+							f1.x = rx;
+							f1.y = ry;
 							
 							ball.rigidbody.velocity = Vector3.zero;
 							ball.rigidbody.AddForce(f1);
 							
 							ang1 = -5f;
 							 rx = force.x*Mathf.Cos(ang1) - force.y*Mathf.Sin(ang1);
-							 ry = force.y*Mathf.Cos(ang1) - force.x*Mathf.Sin(ang1);
-							force.x += rx;
+							 ry = force.y*Mathf.Cos(ang1) + force.x*Mathf.Sin(ang1);
+							force.x = rx;
+							force.y = ry;
 							
 							hit.rigidbody.velocity = Vector3.zero;
 							hit.rigidbody.AddForce(force);

@@ -66,6 +66,8 @@ public class BallManager : MonoBehaviour {
 		force.y = Random.Range(620f, 700f);
 		
 		rigidbody.AddForce(force);
+		// A ball thrown frozen (the freeze power) takes this launch when it is released.
+		prevVelocity = force * Time.fixedDeltaTime / rigidbody.mass;
 		
 		isFastTriggered = false;
 		isSlowTriggered = false;

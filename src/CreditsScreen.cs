@@ -82,7 +82,7 @@ public class CreditsScreen : MonoBehaviour {
 			return false;
 		}
 		
-		for(XmlElement node = docElement.FirstChild as XmlElement; node != null; node = node.NextSibling as XmlElement)
+		foreach(XmlElement node in docElement.SelectNodes("*"))
 		{
 			if(node.Name == "Header")
 			{

@@ -141,6 +141,7 @@ public class DialogueController : MonoBehaviour {
                 DialogGO.renderer.material.mainTexture=(Texture)Resources.Load(dialogList[i].dialog);
                 currentDialog = i;
                 state = State.UP;
+                transTime = 0;
                 if(dialogList[i].CurrentSessionProgress >= limit)
                 {
 					dialogList[i].achieved = true;
@@ -225,13 +226,14 @@ public class DialogueController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Unknown names return 0, the same as an untouched counter.
+	/// Unknown names and remarks already achieved return 0, the same as an untouched counter, so a
+	/// remark shown for good does not hold back the ones after it.
 	/// </summary>
 	public int GetCurrentDialogStatus(string dgName)
 	{
 		for(int i=0 ; i<dialogList.Count; i++)
 		{
-			if( string.Equals(dgName, dialogList[i].dialog))
+			if( string.Equals(dgName, dialogList[i].dialog) && !dialogList[i].achieved)
 			{
 				return dialogList[i].CurrentSessionProgress;
 			}

@@ -98,13 +98,13 @@ public class GameManager_Knock : MonoBehaviour
 				ModeManager.GetInstance().InitPauseMenu();
 			}
 			// Draws only on Repaint because OnGUI runs for several events per frame. Lives come
-			// from the static GameManager.lifeCount. The icon sits at the top right, lifeHeight-8
-			// tall, which is 56 pixels on wide screens.
+			// from the static GameManager.lifeCount. The icons sit in a row at the top right, one
+			// repeat of the texture a life, lifeHeight-8 tall, which is 56 pixels on wide screens.
 			if (Event.current.type.Equals(EventType.Repaint) && GameManager.lifeCount > 0) 
 			{
 				int width = lifes.width;
 				int xCount = lifeWidth / width;
-				Graphics.DrawTexture( new Rect(Screen.width - width, 0, width, lifeHeight-8), lifes, new Rect(0, 0, 1, 1), 0, GameManager.lifeCount*width, 0, 0 );
+				Graphics.DrawTexture( new Rect(Screen.width - GameManager.lifeCount*width, 0, GameManager.lifeCount*width, lifeHeight-8), lifes, new Rect(0, 0, GameManager.lifeCount, 1), 0, 0, 0, 0 );
 			}
 		}
 	}

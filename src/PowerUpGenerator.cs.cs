@@ -52,7 +52,7 @@ public class PowerUpGenerator : MonoBehaviour {
 		}
 		
 		// Values range 0 to 3, so powerUpTexture needs at least four entries.
-		int powerID = array[Random.Range(0, array.Length-1)];
+		int powerID = array[Random.Range(0, array.Length)];
 		Texture texture = powerUpTexture[powerID];
 		
 		GameObject powerGO = Instantiate(powerUpPref, new Vector3(0, 0, -200), Quaternion.identity)as GameObject;

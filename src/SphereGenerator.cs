@@ -101,12 +101,17 @@ public class SphereGenerator : MonoBehaviour
 			}
 		}
 		
+		if (PowerUpManager.activePower == 3)
+		{
+			inSplitMode = true;
+		}
+		
 		if (inSplitMode)
 		{
 			splitTime += Time.deltaTime;
 			
-			// inSplitMode is only read here; this block resets activePower after fifteen seconds
-			// once the mode is on.
+			// The split power (activePower 3) turns the mode on; this block resets activePower
+			// after fifteen seconds.
 			if (splitTime > 15.0f)
 			{
 				inSplitMode = false;
@@ -118,10 +123,11 @@ public class SphereGenerator : MonoBehaviour
 	
 	void OnGUI()
 	{
-		// Device builds use touch input; the editor uses mouse events below.
+		// Device builds use touch input, once a frame (on Repaint, as OnGUI runs for several events
+		// a frame); the editor uses mouse events below.
 		if (!Application.isEditor)
 		{
-			if (Input.touchCount > 0)
+			if (Input.touchCount > 0 && Event.current.type == EventType.Repaint)
 			{
 				if (Input.touches[0].phase == TouchPhase.Began || Input.touches[0].phase == TouchPhase.Stationary)
 				{
@@ -218,17 +224,17 @@ public class SphereGenerator : MonoBehaviour
 							// Angle is passed to Cos and Sin in radians, not degrees.
 							float	angle = 5.0f;
 							float	rotX = vec3.x * Mathf.Cos(angle) - vec3.y * Mathf.Sin(angle);
-							float	rotY = vec3.y * Mathf.Cos(angle) - vec3.x * Mathf.Sin(angle);
+							float	rotY = vec3.y * Mathf.Cos(angle) + vec3.x * Mathf.Sin(angle);
 							print (rotX + "   " + rotY);
-							vec3.x += rotX;
-							vec3.y += rotY;
+							vec3.x = rotX;
+							vec3.y = rotY;
 							temp.rigidbody.velocity = Vector3.zero;
 							temp.rigidbody.AddForce(vec3);
 							angle = -5.0f;
 							rotX = finalDir.x * Mathf.Cos(angle) - finalDir.y * Mathf.Sin(angle);
-							rotY = finalDir.y * Mathf.Cos(angle) - finalDir.x * Mathf.Sin(angle);
-							finalDir.x += rotX;
-							finalDir.y += rotY;
+							rotY = finalDir.y * Mathf.Cos(angle) + finalDir.x * Mathf.Sin(angle);
+							finalDir.x = rotX;
+							finalDir.y = rotY;
 							print (rotX + "   " + rotY);
 							hit.rigidbody.velocity = Vector3.zero;
 							hit.rigidbody.AddForce(finalDir);
@@ -330,17 +336,17 @@ public class SphereGenerator : MonoBehaviour
 						Vector3	vec3 = new Vector3(finalDir.x, finalDir.y, finalDir.z);
 						float	angle = 5.0f;
 						float	rotX = vec3.x * Mathf.Cos(angle) - vec3.y * Mathf.Sin(angle);
-						float	rotY = vec3.y * Mathf.Cos(angle) - vec3.x * Mathf.Sin(angle);
+						float	rotY = vec3.y * Mathf.Cos(angle) + vec3.x * Mathf.Sin(angle);
 						print (rotX + "   " + rotY);
-						vec3.x += rotX;
-						vec3.y += rotY;
+						vec3.x = rotX;
+						vec3.y = rotY;
 						temp2.rigidbody.velocity = Vector3.zero;
 						temp2.rigidbody.AddForce(vec3);
 						angle = -5.0f;
 						rotX = finalDir.x * Mathf.Cos(angle) - finalDir.y * Mathf.Sin(angle);
-						rotY = finalDir.y * Mathf.Cos(angle) - finalDir.x * Mathf.Sin(angle);
-						finalDir.x += rotX;
-						finalDir.y += rotY;
+						rotY = finalDir.y * Mathf.Cos(angle) + finalDir.x * Mathf.Sin(angle);
+						finalDir.x = rotX;
+						finalDir.y = rotY;
 						print (rotX + "   " + rotY);
 						hit.rigidbody.velocity = Vector3.zero;
 						hit.rigidbody.AddForce(finalDir);

@@ -186,11 +186,14 @@ public class AchievementTests
 		d.SetCurrentDialogStatus("kid", 1);
 		Assert.Equal("kid", Play.Texture("Dialog"));
 		Assert.Equal("Angry", Play.Texture("Character"));
+		// Once the panel has risen, held and gone down, a remark after the achieved one slides up again.
+		Play.Run("wait 4.2");
+		Assert.Equal(9.954412f, d.transform.position.y);
 		d.SetCurrentDialogStatus("greatfuture", 104);
-		Assert.Equal("kid", Play.Texture("Dialog"));
-		d.SetCurrentDialogStatus("kid", 1);
 		Assert.Equal("greatfuture", Play.Texture("Dialog"));
 		Assert.Equal("Happy", Play.Texture("Character"));
+		Host.Frames(1);
+		Assert.InRange(d.transform.position.y, 9.96f, 10.1f);
 		d.SetCurrentDialogStatus("excellent", 3);
 		Assert.Equal("excellent", Play.Texture("Dialog"));
 	}

@@ -62,8 +62,9 @@ public class ComponentTests
 	[Fact]
 	public void SdkAnswersAreLoggedUntilTheLoggerIsDisabledOrQuits()
 	{
+		// The last wait outlasts the clock with a time power that a swiped ball may hit.
 		string[] game = { "wait 1", "drag Ball(Clone) 0 150", "hit Board6", "wait 1", "drag Ball(Clone) 0 150", "hit Board6",
-			"wait 1", "drag Ball(Clone) 0 150", "hit Board6", "wait 1", "drag Ball(Clone) 0 150", "hit Board6", "wait 60" };
+			"wait 1", "drag Ball(Clone) 0 150", "hit Board6", "wait 1", "drag Ball(Clone) 0 150", "hit Board6", "wait 70" };
 		// The second start destroys the first run's logger, which must let go of the SDK's events.
 		for (int run = 0; run < 2; run++)
 		{
@@ -80,6 +81,8 @@ public class ComponentTests
 		string after = Play.Run(new[] { "click GGRetryButton" }.Concat(game).ToArray());
 		Assert.Contains("submit", after);
 		Assert.DoesNotContain("High score was submitted", after);
+		// The game-over screens of the earlier games no longer answer the fetch.
+		Assert.Equal(1, Play.Count(after, "High score: "));
 	}
 
 	[Fact]
@@ -150,6 +153,17 @@ public class ComponentTests
 		Assert.Contains(held, g => g.rigidbody.constraints == RigidbodyConstraints.None && g.rigidbody.velocity.z > 0);
 		Play.Run("wait 0.5");
 		Assert.Equal(-1, PowerUpManager.activePower);
+	}
+
+	[Fact]
+	public void SplitSpheresEndAfterFifteenSecondsAndAFlickLaunchesTwoMirroredBalls()
+	{
+		Play.To("Spheres");
+		PowerUpManager.activePower = 3;
+		Play.Run("wait 15.1");
+		Assert.Equal(-1, PowerUpManager.activePower);
+		PowerUpManager.activePower = 3;
+		Play.Mirrored(Play.Ball());
 	}
 
 	[Fact]
@@ -243,5 +257,10 @@ public class ComponentTests
 		a.Play("none");
 		Host.Frames(3);
 		Assert.Equal(3, a.frameNumber);
+		// A clip that starts past the current frame begins at its first frame.
+		a.animations = new[] { a.animations[0], new _Animation { _name = "late", _startFrame = 5, _endFrame = 8 } };
+		a.Play("late");
+		Host.Frames(1);
+		Assert.Equal(5, a.frameNumber);
 	}
 }

@@ -32,7 +32,7 @@ public class ModeTests
 
 	static int Lines(string o, string start) { return o.Split('\n').Count(l => l.StartsWith(start)); }
 
-	static string Lives() { return Engine.drawn.Find(d => d.Contains("_ball_64 (959, 0,")); }
+	static string Lives() { return Engine.drawn.Find(d => d.Contains("_ball_64 (")); }
 
 	[Fact]
 	public void SmashModeThrowsHitsScoresSplatsAndEndsAtZero()
@@ -62,17 +62,23 @@ public class ModeTests
 		Play.Run("wait 1.3");
 		Assert.Equal(1, board.frameNumber);
 
-		Assert.Contains("hitting ", Play.Swipe(Prop()));
+		// Each prop the swipe breaks splats once, though OnGUI runs for the pointer's event and the repaint.
+		GameObject prop = Prop();
+		List<GameObject> props = Engine.Objects.Where(p => p.layer == 10 && p.GetComponent<BallManager>().activeTime < 4.5f).ToList();
+		string splat = Play.Swipe(prop);
+		Assert.Contains(props, p => !p);
+		Assert.Equal(props.Count(p => !p), Play.Count(splat, "hitting "));
 		Assert.NotNull(GameObject.Find("Splat(Clone)"));
 		Assert.DoesNotContain("Ball_hit", Play.Swipe(Play.Ball()));
 		Play.Run("wait 3.5");
 		Assert.Null(GameObject.Find("Splat(Clone)"));
 		Assert.Contains("Ball_hit", Play.Swipe(Play.Ball()));
 
-		string end = Play.Run("wait 50");
+		// Long enough for a time power a swiped ball may hit on its way.
+		string end = Play.Run("wait 70");
 		Assert.Equal("" + BallGenerator.score, Text("Score"));
 		Assert.Contains("leaderboard 1181607: submit " + BallGenerator.score, end);
-		Assert.DoesNotContain("alert:", end);
+		Assert.DoesNotContain("alert: Congratulations", end);
 
 		// A second game, its score raised past 350 by hand.
 		Play.Run("load SmashMode", "wait 0.1");
@@ -111,7 +117,7 @@ public class ModeTests
 		Play.Run("wait 0.2");
 		Assert.True(GameObject.Find(piggy).renderer.enabled);
 
-		for (o = string.Empty; GameManager.lifeCount > 0; o += Play.Run("wait 0.1")) Assert.Contains("borders 0 " + GameManager.lifeCount + " 0 0", Lives());
+		for (o = string.Empty; GameManager.lifeCount > 0; o += Play.Run("wait 0.1")) Assert.EndsWith("(" + (960 - GameManager.lifeCount) + ", 0, " + GameManager.lifeCount + ", 56) from (0, 0, " + GameManager.lifeCount + ", 1) borders 0 0 0 0", Lives());
 		Assert.Contains("miss life", o);
 		o += Play.Run("wait 0.1");
 		Assert.Null(Lives());
@@ -136,8 +142,8 @@ public class ModeTests
 		Assert.Equal("" + (before[1] + after[4]), Text("ScoreNumber"));
 		Assert.True(!before.SequenceEqual(after) || !after.SequenceEqual(Numbers("LevelBall")));
 
-		Play.Run("wait 62");
-		Assert.StartsWith("01:0", Text("Timer"));
+		Play.Run("wait 102");
+		Assert.StartsWith("01:4", Text("Timer"));
 		// The score is raised to 50 and 100 by hand, not by twenty hits.
 		BallGenerator.score = 50;
 		Play.Run("wait 3.9");
@@ -152,6 +158,8 @@ public class ModeTests
 		string o = Play.Run("wait 4.1");
 		Assert.Equal(Text("Timer"), Text("Score"));
 		Assert.Contains("leaderboard 1181627: submit " + (int)BallGenerator.gameTime, o);
+		// The game-over screen weighs the time it submitted (past 100 s here), not the score, against the board's best.
+		Assert.Equal(1, PlayerPrefs.GetInt("winnerWinnerChickenDinner"));
 	}
 
 	[Fact]

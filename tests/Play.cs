@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Gree.Unity;
 using UnityEngine;
+using Xunit;
 
 /// <summary>Starts the game afresh in the host, as a new run of the program, and types commands.</summary>
 public static class Play
@@ -68,6 +69,30 @@ public static class Play
 	{
 		Vector3 v = Camera.main.WorldToViewportPoint(g.transform.position);
 		return Run("drag " + (int)(v.x * Screen.width) + " " + (int)(v.y * Screen.height - dy * 0.4f) + " 0 " + dy);
+	}
+
+	/// <summary>Swipes up and right across a ball, a step a frame, while the split power is on, until a ball splits;
+	/// that ball and its copy (made where it stands) leave with their forces turned as far either way.</summary>
+	public static string Mirrored(GameObject g)
+	{
+		int from = log.GetStringBuilder().Length;
+		GameObject[] before = Balls();
+		Vector3 v = Camera.main.WorldToViewportPoint(g.transform.position);
+		Engine.pointer = new Vector3(v.x * Screen.width - 30, v.y * Screen.height - 60, 0);
+		Engine.down = true;
+		GameObject copy = null;
+		for (int i = 0; i < 6 && !copy; i++, Engine.pointer = Engine.pointer + new Vector3(12, 24, 0))
+		{
+			Host.Frames(1);
+			copy = Array.Find(Balls(), b => Array.IndexOf(before, b) < 0 && b.GetComponent<BallManager>().GetState() == 1);
+		}
+		Vector3 a = Array.Find(before, b => b.transform.position == copy.transform.position).rigidbody.velocity, c = copy.rigidbody.velocity;
+		Assert.Equal(a.magnitude, c.magnitude, 3);
+		Assert.Equal(a.z, c.z, 3);
+		Assert.NotEqual(a, c);
+		Engine.down = false;
+		Host.Frames(1);
+		return log.ToString().Substring(from);
 	}
 
 	public static string Texture(string name)

@@ -54,11 +54,15 @@ public class PlayFlowTests
 
 		Take(2);
 		Play.Run("wait 0.2");
-		Assert.Equal(3, Play.Balls().Count(b => b.rigidbody.constraints == RigidbodyConstraints.FreezePosition));
+		GameObject[] held = Play.Balls().Where(b => b.rigidbody.constraints == RigidbodyConstraints.FreezePosition).ToArray();
+		Assert.Equal(3, held.Length);
 		HashSet<GameObject> before = new HashSet<GameObject>(Play.Balls());
 		Play.Run("wait 3.5");
 		Assert.All(Play.Balls(), b => Assert.Contains(b, before));
-		Play.Run("wait 2.5");
+		// Released when the freeze ends, the held balls take their launch.
+		Play.Run("wait 0.5");
+		Assert.All(held, b => Assert.True(b.rigidbody.velocity.y > 0));
+		Play.Run("wait 2");
 		Assert.Equal(-1, PowerUpManager.activePower);
 		Assert.Contains(Play.Balls(), b => !before.Contains(b));
 
@@ -70,9 +74,8 @@ public class PlayFlowTests
 			Play.Run("wait 0.1");
 			ball = Play.Balls().LastOrDefault(b => b.GetComponent<BallManager>().GetState() == 0 && b.transform.position.z < 10 && b.transform.position.y > -2);
 		}
-		Vector3 v = Camera.main.WorldToViewportPoint(ball.transform.position);
 		before = new HashSet<GameObject>(Play.Balls());
-		Assert.Contains("Ball_hit", Play.Run("drag " + (int)(v.x * Screen.width) + " " + (int)(v.y * Screen.height) + " 0 150"));
+		Assert.Contains("Ball_hit", Play.Mirrored(ball));
 		Assert.Single(Play.Balls(), b => !before.Contains(b) && b.GetComponent<BallManager>().GetState() == 1);
 		Assert.False(BallGenerator.inSplitMode);
 		Assert.Equal(-1, PowerUpManager.activePower);

@@ -148,11 +148,11 @@ namespace UnityEngine
 		public bool useGravity = true;
 		public RigidbodyConstraints constraints;
 
-		/// <summary>A force acts for one physics step of 0.02 s.</summary>
+		/// <summary>A force acts for one physics step of Time.fixedDeltaTime.</summary>
 		public void AddForce(Vector3 force)
 		{
 			if (isKinematic || constraints == RigidbodyConstraints.FreezePosition) return;
-			velocity = velocity + force * (0.02f / mass);
+			velocity = velocity + force * (Time.fixedDeltaTime / mass);
 		}
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 	}

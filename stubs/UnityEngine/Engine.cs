@@ -247,6 +247,7 @@ namespace UnityEngine
 			foreach (Component c in g.components.ToArray()) if (c is MonoBehaviour) Wake((MonoBehaviour)c);
 		}
 
+		/// <summary>A destroyed object's scripts that have started get OnDestroy after OnDisable.</summary>
 		static void Kill(Object o)
 		{
 			if (o.destroyed) return;
@@ -256,7 +257,12 @@ namespace UnityEngine
 			{
 				Disable(g);
 				foreach (Transform t in g.transform.children.ToArray()) Kill(t.gameObject);
-				foreach (Component c in g.components.ToArray()) { c.destroyed = true; g.components.Remove(c); }
+				foreach (Component c in g.components.ToArray())
+				{
+					if (c is MonoBehaviour && ((MonoBehaviour)c).started) Send((MonoBehaviour)c, "OnDestroy");
+					c.destroyed = true;
+					g.components.Remove(c);
+				}
 				if (g.transform._parent != null) g.transform._parent.children.Remove(g.transform);
 				objects.Remove(g);
 			}

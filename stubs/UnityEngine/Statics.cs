@@ -10,6 +10,7 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1f;
 		public static float deltaTime { get { return Engine.step * timeScale; } }
+		public static float fixedDeltaTime = 0.02f;
 	}
 
 	public static class Screen
@@ -242,7 +243,7 @@ namespace UnityEngine
 	{
 		public static void DrawTexture(Rect screenRect, Texture texture, Rect sourceRect, int leftBorder, int rightBorder, int topBorder, int bottomBorder)
 		{
-			Engine.drawn.Add("texture " + (texture ? texture.name : "(none)") + " " + screenRect + " borders " + leftBorder + " " + rightBorder + " " + topBorder + " " + bottomBorder);
+			Engine.drawn.Add("texture " + (texture ? texture.name : "(none)") + " " + screenRect + " from " + sourceRect + " borders " + leftBorder + " " + rightBorder + " " + topBorder + " " + bottomBorder);
 		}
 	}
 
