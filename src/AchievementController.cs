@@ -188,7 +188,7 @@ public class AchievementController : MonoBehaviour {
 			// rose.
 			stayTimerCount = 0.0f;
 		}
-		else if(Achievement.transform.localPosition.y == (160.0f))
+		else if(Achievement.transform.localPosition.y == 160.0f)
 		{
 			currentAchievementState = AchieveState.ReachedBot;
 			triggerAchievementFall = false;
@@ -215,7 +215,7 @@ public class AchievementController : MonoBehaviour {
 			transTime += Time.deltaTime;
 			// transTime is the Lerp factor, so the slide down takes about one second; the start is
 			// pinned at 215 rather than 216.
-			Achievement.transform.localPosition = Vector3.Lerp( new Vector3(Achievement.transform.localPosition.x, 215.0f, Achievement.transform.localPosition.z), new Vector3(Achievement.transform.localPosition.x, (160.0f), Achievement.transform.localPosition.z), transTime);
+			Achievement.transform.localPosition = Vector3.Lerp( new Vector3(Achievement.transform.localPosition.x, 215.0f, Achievement.transform.localPosition.z), new Vector3(Achievement.transform.localPosition.x, 160.0f, Achievement.transform.localPosition.z), transTime);
 		}
 		
 		if(currentAchievementState == AchieveState.ReachedBot)
@@ -231,7 +231,7 @@ public class AchievementController : MonoBehaviour {
 		{
 			sendTimerCount += Time.deltaTime;
 			// sendTimerCount drives the rise, so the upward slide also takes about one second.
-			Achievement.transform.localPosition = Vector3.Lerp( new Vector3(Achievement.transform.localPosition.x, (160.0f), Achievement.transform.localPosition.z), new Vector3(Achievement.transform.localPosition.x, 216.0f, Achievement.transform.localPosition.z), sendTimerCount);
+			Achievement.transform.localPosition = Vector3.Lerp( new Vector3(Achievement.transform.localPosition.x, 160.0f, Achievement.transform.localPosition.z), new Vector3(Achievement.transform.localPosition.x, 216.0f, Achievement.transform.localPosition.z), sendTimerCount);
 		}
 		
 	}
@@ -324,8 +324,7 @@ public class AchievementController : MonoBehaviour {
 		achievementString += Name + " ";
 
 		
-		string n = Name + "Achieved";
-		PlayerPrefs.SetInt((n), 1);
+		PlayerPrefs.SetInt(Name + "Achieved", 1);
 		// Saved at once so an unlock survives a crash before the game would otherwise save.
 		PlayerPrefs.Save();
 		Achievement.SetActiveRecursively(true);
@@ -382,8 +381,7 @@ public class AchievementController : MonoBehaviour {
 	
 	public bool GetAchievement(int rewardid)
 	{
-		bool val = achievementList[rewardid].isAchieved;
-		return val;
+		return achievementList[rewardid].isAchieved;
 	}
 	
 	public void SetCurrentAchievementStatus(string achName, int val)

@@ -45,8 +45,8 @@ public class AddScoreGOScreen : MonoBehaviour {
 			gameObject.transform.FindChild("GGMoney").gameObject.active = false;
 			gameObject.transform.FindChild("GGTime").gameObject.active = false;
 			
-			OpenFeint.SubmitHighScore((long)BallGenerator.score, smashModeOFID);
-			localScore = (long) BallGenerator.score;
+			OpenFeint.SubmitHighScore(BallGenerator.score, smashModeOFID);
+			localScore = BallGenerator.score;
 			OpenFeint.GetLeaderboardHighScore(smashModeOFID);
 		}
 		if(BallGenerator.level == 2)
@@ -57,8 +57,8 @@ public class AddScoreGOScreen : MonoBehaviour {
 			gameObject.transform.FindChild("GGTime").gameObject.active = false;
 			
 
-			OpenFeint.SubmitHighScore((long)BallGenerator.score, knockModeOFID);		
-			localScore = (long) BallGenerator.score;
+			OpenFeint.SubmitHighScore(BallGenerator.score, knockModeOFID);		
+			localScore = BallGenerator.score;
 			OpenFeint.GetLeaderboardHighScore(knockModeOFID);	
 		}
 		if(BallGenerator.level == 3)

@@ -77,9 +77,9 @@ public class BallGenerator : MonoBehaviour
 		propTime += Time.deltaTime;
 	
 		if(level==1)
-		gameTime -= (Time.deltaTime);
+		gameTime -= Time.deltaTime;
 		if(level==3)
-		gameTime += (Time.deltaTime);
+		gameTime += Time.deltaTime;
 	
 		// While the freeze power (2) is on, no new balls are thrown.
 		if(deltaTime > triggerTime && PowerUpManager.activePower != 2) //2 freeze
@@ -299,7 +299,6 @@ public class BallGenerator : MonoBehaviour
 					
 					
 						BallManager  bm = (BallManager)hit.collider.gameObject.GetComponent("BallManager");
-						int type = bm.GetType();
 				
 						if(bm.GetState() == 0 || bm.GetState() == 1)
 						{
@@ -313,10 +312,6 @@ public class BallGenerator : MonoBehaviour
 							// Swipe speed in pixels per second sets the force; a very short drag
 							// time gives a large force.
 							float speed = dir.magnitude/dragTime;
-							float upForce = dir.magnitude;
-				
-							if(upForce > 90.0f)
-								upForce = 90.0f;
 							dir.x *= -1f;
 							dir.y *= -1f;
 							// Downward swipes are limited to -130 and z is fixed forward, so hits
@@ -351,7 +346,7 @@ public class BallGenerator : MonoBehaviour
 								Vector3 tpos = hit.collider.gameObject.transform.position; 
 								 GameObject ball = (GameObject)Instantiate (ballPref, tpos, Quaternion.identity);
 							BallManager  bm1 = (BallManager)ball.GetComponent("BallManager");
-							Vector3 f1 = new Vector3(force.x, force.y, force.z);
+							Vector3 f1 = force;
 							float ang1 = 5f;
 							
 							float rx = f1.x*Mathf.Cos(ang1) - f1.y*Mathf.Sin(ang1);
@@ -459,7 +454,6 @@ public class BallGenerator : MonoBehaviour
 				{	
 				
 					BallManager  bm = (BallManager)hit.collider.gameObject.GetComponent("BallManager");
-					int type = bm.GetType();
 			
 					if(bm.GetState() == 0 || bm.GetState() == 1)
 					{
@@ -471,10 +465,6 @@ public class BallGenerator : MonoBehaviour
 					
 						Vector3 dir = startPos - Input.mousePosition;
 						float speed = dir.magnitude/dragTime;
-						float upForce = dir.magnitude;
-			
-						if(upForce > 90.0f)
-							upForce = 90.0f;
 						dir.x *= -1f;
 						dir.y *= -1f;
 						if(dir.y < -130f)
@@ -504,7 +494,7 @@ public class BallGenerator : MonoBehaviour
 							
 							 GameObject ball = (GameObject)Instantiate (ballPref, tpos, Quaternion.identity);
 							BallManager  bm1 = (BallManager)ball.GetComponent("BallManager");
-							Vector3 f1 = new Vector3(force.x, force.y, force.z);
+							Vector3 f1 = force;
 							float ang1 = 5f;
 							
 							float rx = f1.x*Mathf.Cos(ang1) - f1.y*Mathf.Sin(ang1);

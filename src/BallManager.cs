@@ -200,8 +200,7 @@ public class BallManager : MonoBehaviour {
 	
 	public void OnHitScreenProps()
 	{
-		Vector3 position = Vector3.zero;
-		GameObject screen = (GameObject)Instantiate (onScreenEffectPref, position, Quaternion.identity);
+		Instantiate (onScreenEffectPref, Vector3.zero, Quaternion.identity);
 		Destroy(gameObject);
 	}
 	

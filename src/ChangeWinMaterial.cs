@@ -52,7 +52,7 @@ public class ChangeWinMaterial : MonoBehaviour {
 			if(childName.Contains("buck"))
 			{
 					// Buckets get a solid collider; the other props get triggers.
-					BoxCollider boxCollider=(BoxCollider)subChild.AddComponent("BoxCollider");
+					subChild.AddComponent("BoxCollider");
 					
 					subChild.AddComponent("InteractiveProps");
 			}

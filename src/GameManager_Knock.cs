@@ -103,7 +103,6 @@ public class GameManager_Knock : MonoBehaviour
 			if (Event.current.type.Equals(EventType.Repaint) && GameManager.lifeCount > 0) 
 			{
 				int width = lifes.width;
-				int xCount = lifeWidth / width;
 				Graphics.DrawTexture( new Rect(Screen.width - GameManager.lifeCount*width, 0, GameManager.lifeCount*width, lifeHeight-8), lifes, new Rect(0, 0, GameManager.lifeCount, 1), 0, 0, 0, 0 );
 			}
 		}

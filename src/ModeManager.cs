@@ -74,16 +74,13 @@ public class ModeManager {
 
 	public void ReportHit (int ballNumber) {
 
-		int hitIndex = ballNumber - 1;
-
 		// Store current ball number in a variable previous ball
 		prevScore = ballNumber;
 
 		// Score is this manager's total shown on screen; BallGenerator.score is added to
 		// separately below.
 		Score += ballNumber;
-		string myScore = Score + string.Empty;
-		(GameObject.Find ("ScoreNumber").GetComponent ("TextMesh") as TextMesh).text = myScore;
+		(GameObject.Find ("ScoreNumber").GetComponent ("TextMesh") as TextMesh).text = Score + string.Empty;
 
 		if (BallGenerator.level == 2) {
 			RewardsTracker.GetInstance ().SetCurrentStatus ("Helmet", ballNumber);

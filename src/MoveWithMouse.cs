@@ -34,7 +34,7 @@ public class MoveWithMouse : MonoBehaviour
 		);
 		
 		// transformに代入して移動
-		transform.position = new Vector3(pos.x, pos.y, pos.z);
+		transform.position = pos;
 	}
 	
 	private void OnGUI()

@@ -38,17 +38,13 @@ public class PowerUpGenerator : MonoBehaviour {
 		
 		int[] array = null;
 		if (BallGenerator.level == 1){
-			 int[] array1   = {1,2,3,2,3,1,3,2,1};
-			 array = array1;
+			array = new int[] {1,2,3,2,3,1,3,2,1};
 		}else if (BallGenerator.level == 2){
-			int[] array1 = {0,2,3,2,3,0,3,2,0};
-			array = array1;
+			array = new int[] {0,2,3,2,3,0,3,2,0};
 		}else if (BallGenerator.level ==3 ){
-			int[] array1 = {3,2,3,2,3,2,3,2,3};
-			array = array1;
+			array = new int[] {3,2,3,2,3,2,3,2,3};
 		}else {
-			int[] array1 = {3,2,3,2,3,2,3,2,3};
-			array = array1;
+			array = new int[] {3,2,3,2,3,2,3,2,3};
 		}
 		
 		// Values range 0 to 3, so powerUpTexture needs at least four entries.

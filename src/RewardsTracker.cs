@@ -103,8 +103,7 @@ public class RewardsTracker {
 			return;
 		}
 		
-		string conn = Name;
-		PlayerPrefs.SetInt(conn + "Achieved",1);
+		PlayerPrefs.SetInt(Name + "Achieved",1);
 		PlayerPrefs.Save();
 		
 		
@@ -113,7 +112,7 @@ public class RewardsTracker {
 			
 			
 			// Matching is exact and case-sensitive against the names set in the constructor.
-			if (string.Equals(conn,rewardList[i].rewardName)){
+			if (string.Equals(Name,rewardList[i].rewardName)){
 					rewardList[i].isAchieved = true;
 				Debug.Log("rewardList[i].rewardName      "+rewardList[i].rewardName);
 			}
@@ -124,8 +123,7 @@ public class RewardsTracker {
 	/// </summary>
 	public bool GetReward(int rewardid){
 		
-		bool returning = rewardList[rewardid].isAchieved;
-		return returning;
+		return rewardList[rewardid].isAchieved;
 		
 	}
 	

@@ -180,8 +180,7 @@ public class ScoreLevelBallMovement : MonoBehaviour {
 
 			BallManager ballManager = col.gameObject.GetComponent("BallManager") as BallManager;
 			
-			bool isCheck = ballManager.check;
-			if(isCheck)
+			if(ballManager.check)
 			{
 			    split++;
 			    Debug.Log("split entered  " + split);

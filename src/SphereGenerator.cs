@@ -154,7 +154,7 @@ public class SphereGenerator : MonoBehaviour
 					LayerMask mask = (1 << 8);
 					RaycastHit hit;
 										
-					if (Physics.SphereCast(ray, 2.0f, out hit, 20.0f, (int) mask))
+					if (Physics.SphereCast(ray, 2.0f, out hit, 20.0f, mask))
 					{
 						BallManager ballMan = hit.collider.gameObject.GetComponent("BallManager") as BallManager;
 						// State 0 means the ball has not been flicked yet; setting 1 below stops a
@@ -220,7 +220,7 @@ public class SphereGenerator : MonoBehaviour
 							Vector3	pos = hit.collider.gameObject.transform.position;
 							GameObject temp = Instantiate(ballPref, pos, Quaternion.identity) as GameObject;
 							BallManager tempBallMan = temp.GetComponent("BallManager") as BallManager;
-							Vector3	vec3 = new Vector3(finalDir.x, finalDir.y, finalDir.z);
+							Vector3	vec3 = finalDir;
 							// Angle is passed to Cos and Sin in radians, not degrees.
 							float	angle = 5.0f;
 							float	rotX = vec3.x * Mathf.Cos(angle) - vec3.y * Mathf.Sin(angle);
@@ -272,9 +272,7 @@ public class SphereGenerator : MonoBehaviour
 				
 				Vector3 vec = Input.mousePosition - startPos;
 				
-				float	magni = vec.magnitude;
-				
-				if (magni < 20.0f)
+				if (vec.magnitude < 20.0f)
 				{
 					return;
 				}
@@ -284,7 +282,7 @@ public class SphereGenerator : MonoBehaviour
 				LayerMask mask = (1 << 8);
 				RaycastHit hit;
 				
-				if (Physics.SphereCast(ray, 1.0f, out hit, 20.0f, (int) mask))
+				if (Physics.SphereCast(ray, 1.0f, out hit, 20.0f, mask))
 				{
 					BallManager ballMan = hit.collider.gameObject.GetComponent("BallManager") as BallManager;
 					if (ballMan.GetState() != 0) 
@@ -296,9 +294,7 @@ public class SphereGenerator : MonoBehaviour
 					
 					print (startPos + "     " + Input.mousePosition + "     " + vectorDir);
 					
-					Vector3 temp = new Vector3(0.0f, 1.0f, 0.0f);
-					
-					print ("Angle   " + Vector3.Angle(vectorDir, temp));
+					print ("Angle   " + Vector3.Angle(vectorDir, Vector3.up));
 					
 					float	dragSpeed = vectorDir.magnitude / dragTime;
 					vectorDir.x *= -1.0f;
@@ -333,7 +329,7 @@ public class SphereGenerator : MonoBehaviour
 						Vector3	pos = hit.collider.gameObject.transform.position;
 						GameObject temp2 = Instantiate(ballPref, pos, Quaternion.identity) as GameObject;
 						BallManager tempBallMan = temp2.GetComponent("BallManager") as BallManager;
-						Vector3	vec3 = new Vector3(finalDir.x, finalDir.y, finalDir.z);
+						Vector3	vec3 = finalDir;
 						float	angle = 5.0f;
 						float	rotX = vec3.x * Mathf.Cos(angle) - vec3.y * Mathf.Sin(angle);
 						float	rotY = vec3.y * Mathf.Cos(angle) + vec3.x * Mathf.Sin(angle);

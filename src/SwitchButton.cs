@@ -21,8 +21,8 @@ public class SwitchButton : MonoBehaviour {
 		_newOffsetValue = (float)1/maxStates * _state;
 		
 		// Scale is divided by 640 and 960 to get the box size in viewport units.
-		_width = (float)transform.localScale.x/640;
-		_height = (float)transform.localScale.y/960;
+		_width = transform.localScale.x/640;
+		_height = transform.localScale.y/960;
 		Vector3 vpCenter = Camera.main.WorldToViewportPoint(transform.position);
 		_boundingBox = new Rect(vpCenter.x-_width/2, vpCenter.y - _height/2, _width, _height);
 	}
