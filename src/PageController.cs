@@ -87,8 +87,8 @@ public class PageController : MonoBehaviour
 
 	private void Start()
 	{
-		PageController.pController = this;
-		if (PageController.pController == null)
+		pController = this;
+		if (pController == null)
 		{
 			print("Obj null");
 		}
@@ -97,16 +97,16 @@ public class PageController : MonoBehaviour
 
 	private void Update()
 	{
-		this.clickedThisFrame = false;
+		clickedThisFrame = false;
 	}
 
 	public void OnGUI()
 	{
 		// Repaint happens once per rendered frame, so this adds one frame's time per frame instead
 		// of once per GUI event.
-		if (Event.current.type == EventType.Repaint && this.lastClickTime < 10f)
+		if (Event.current.type == EventType.Repaint && lastClickTime < 10f)
 		{
-			this.lastClickTime += Time.deltaTime;
+			lastClickTime += Time.deltaTime;
 		}
 	}
 
@@ -116,14 +116,14 @@ public class PageController : MonoBehaviour
 		// Clicks under half a second apart are dropped, but only while the game runs; at timeScale
 		// 0 (paused) Time.deltaTime stays 0, so the timer would never pass 0.5 and pause buttons
 		// would stay locked.
-		if (this.lastClickTime < 0.5f && Time.timeScale != 0f)
+		if (lastClickTime < 0.5f && Time.timeScale != 0f)
 		{
-			print("2 clicks " + this.lastClickTime);
+			print("2 clicks " + lastClickTime);
 			return;
 		}
 		// Reset before the switch, so even presses that return early below (locked modes, already
 		// bought) restart the double-click window.
-		this.lastClickTime = 0f;
+		lastClickTime = 0f;
 		switch (_name)
 		{
 		case "KnockButton":
@@ -133,7 +133,7 @@ public class PageController : MonoBehaviour
 			{
 				return;
 			}
-			this.DeactivateMenu();
+			DeactivateMenu();
 			Application.LoadLevel("KnockMode");
 			break;
 		case "OpenfeintButton":
@@ -144,19 +144,19 @@ public class PageController : MonoBehaviour
 			{
 				return;
 			}
-			this.DeactivateMenu();
+			DeactivateMenu();
 			Application.LoadLevel("Century");
 			break;
 		case "SmashButton":
-			this.DeactivateMenu();
+			DeactivateMenu();
 			print("smash");
 			Application.LoadLevel("SmashMode");
 			break;
 		case "Facebook":
-			Application.OpenURL(this.appid + this.appUrl + this.picLocation + this.name + this.textAndroid + this.redirectUrl);
+			Application.OpenURL(appid + appUrl + picLocation + name + textAndroid + redirectUrl);
 			break;
 		case "Twitter":
-			Application.OpenURL(this.tweetAndroidAppurl);
+			Application.OpenURL(tweetAndroidAppurl);
 			break;
 		case "MoreGames":
 			Application.OpenURL("http://www.zennoza.com/Video-Game-Development-Gamesreleased.html");
@@ -170,39 +170,39 @@ public class PageController : MonoBehaviour
 		case "SettingsButton":
 			// The settings prefab stays in newGO; Reward, Help and Credit hide it and their back
 			// buttons show it again, so those cases assume settings is open.
-			this.mainGame.SetActiveRecursively(false);
-			this.newGO = (UnityEngine.Object.Instantiate(this.settingsPrefab) as GameObject);
-			this.currentState = "CancelButton";
+			mainGame.SetActiveRecursively(false);
+			newGO = Instantiate(settingsPrefab) as GameObject;
+			currentState = "CancelButton";
 			break;
 		case "PauseSettingsButton":
 			// pauseScreen is only assigned by SetPauseScreenControl, which has to run before this
 			// case or CancelButton outside the main menu.
-			this.pauseScreen.SetActiveRecursively(false);
-			this.newGO = (UnityEngine.Object.Instantiate(this.settingsPrefab) as GameObject);
+			pauseScreen.SetActiveRecursively(false);
+			newGO = Instantiate(settingsPrefab) as GameObject;
 			// Settings opened from pause get a fixed position and 0.75 scale in place of the
 			// prefab's own.
-			this.newGO.transform.position = new Vector3(497.0718f, -1.219762f, 4.772686f);
-			this.newGO.transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
-			this.currentState = "CancelButton";
+			newGO.transform.position = new Vector3(497.0718f, -1.219762f, 4.772686f);
+			newGO.transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
+			currentState = "CancelButton";
 			break;
 		case "CancelButton":
 			// Cancel button
 			if (Application.loadedLevelName == "MainMenu")
 			{
-				this.mainGame.SetActiveRecursively(true);
-				this.currentState = "MainMenu";
+				mainGame.SetActiveRecursively(true);
+				currentState = "MainMenu";
 			}
 			else
 			{
-				this.currentState = "PauseResumeButton";
-				this.pauseScreen.SetActiveRecursively(true);
+				currentState = "PauseResumeButton";
+				pauseScreen.SetActiveRecursively(true);
 			}
-			UnityEngine.Object.Destroy(this.newGO);
+			Destroy(newGO);
 			break;
 		case "PauseQuitButton":
 			// Pause Quit button 
 			Time.timeScale = 1f;
-			this.currentState = string.Empty;
+			currentState = string.Empty;
 			GameObject.FindGameObjectWithTag("AchievementsController").GetComponent<AchievementController>().ResetAchievements();
 			Application.LoadLevel("MainMenu");
 			break;
@@ -217,18 +217,18 @@ public class PageController : MonoBehaviour
 		case "PauseRestartButton":
 			// Pause restart button 
 			Time.timeScale = 1f;
-			this.currentState = string.Empty;
+			currentState = string.Empty;
 			GameObject.FindGameObjectWithTag("AchievementsController").GetComponent<AchievementController>().ResetAchievements();
 			Application.LoadLevel(Application.loadedLevelName);
 			break;
 		case "RewardButton":
-			this.newGO.SetActiveRecursively(false);
-			this.rewardScreen = (UnityEngine.Object.Instantiate(this.RewardsPrefab) as GameObject);
-			this.currentState = "RewardBackButton";
+			newGO.SetActiveRecursively(false);
+			rewardScreen = Instantiate(RewardsPrefab) as GameObject;
+			currentState = "RewardBackButton";
 			if (Application.loadedLevelName != "MainMenu")
 			{
-				this.rewardScreen.transform.position = new Vector3(488.0765f, 6.45015f, -4.946839f);
-				this.rewardScreen.transform.localScale = new Vector3(0.8268198f, 0.8268198f, 0.8268198f);
+				rewardScreen.transform.position = new Vector3(488.0765f, 6.45015f, -4.946839f);
+				rewardScreen.transform.localScale = new Vector3(0.8268198f, 0.8268198f, 0.8268198f);
 			}
 			break;
 		case "CarWin":
@@ -247,9 +247,9 @@ public class PageController : MonoBehaviour
 			}
 			break;
 		case "RewardBackButton":
-			UnityEngine.Object.Destroy(this.rewardScreen);
-			this.newGO.SetActiveRecursively(true);
-			this.currentState = "CancelButton";
+			Destroy(rewardScreen);
+			newGO.SetActiveRecursively(true);
+			currentState = "CancelButton";
 			break;
 		case "PauseResumeButton":
 			// Pause resume button 
@@ -269,77 +269,77 @@ public class PageController : MonoBehaviour
 				GameObject.Find("GameManager").GetComponent<GameManager_CenturyLatest>().Decactivate();
 				ModeManager.GetInstance().DestroyPauseMenu();
 			}
-			this.currentState = string.Empty;
+			currentState = string.Empty;
 			break;
 		case "Button":
 			GameObject.FindGameObjectWithTag("Rewards").GetComponent<RewardsLinker>().SwapTextures();
-			this.currentState = "RewardBackButton";
+			currentState = "RewardBackButton";
 			break;
 		case "GGQuitButton":
 			// GG Quit button 
 			GameObject.FindGameObjectWithTag("AchievementsController").GetComponent<AchievementController>().ResetAchievements();
 			Application.LoadLevel("MainMenu");
-			this.currentState = string.Empty;
+			currentState = string.Empty;
 			break;
 		case "GGRetryButton":
 			// GG Retry button 
 			GameObject.FindGameObjectWithTag("AchievementsController").GetComponent<AchievementController>().ResetAchievements();
 			Application.LoadLevel(Application.loadedLevelName);
-			this.currentState = string.Empty;
+			currentState = string.Empty;
 			break;
 		case "HelpButton":
-			this.newGO.SetActiveRecursively(false);
-			this.helpScreen = (UnityEngine.Object.Instantiate(this.helpPref) as GameObject);
-			this.currentState = "HelpBackButton";
+			newGO.SetActiveRecursively(false);
+			helpScreen = Instantiate(helpPref) as GameObject;
+			currentState = "HelpBackButton";
 			if (Application.loadedLevelName != "MainMenu")
 			{
-				this.helpScreen.transform.position = new Vector3(494.5476f, 96.38484f, -4.946839f);
-				this.helpScreen.transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
+				helpScreen.transform.position = new Vector3(494.5476f, 96.38484f, -4.946839f);
+				helpScreen.transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
 			}
 			break;
 		case "CreditButton":
-			this.newGO.SetActiveRecursively(false);
-			this.credit = (UnityEngine.Object.Instantiate(this.creditPref) as GameObject);
-			this.currentState = "CreditBackButton";
+			newGO.SetActiveRecursively(false);
+			credit = Instantiate(creditPref) as GameObject;
+			currentState = "CreditBackButton";
 			if (Application.loadedLevelName != "MainMenu")
 			{
-				this.credit.transform.position = new Vector3(498.1708f, 9.442459f, -189.7173f);
-				this.credit.transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
+				credit.transform.position = new Vector3(498.1708f, 9.442459f, -189.7173f);
+				credit.transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
 			}
 			break;
 		case "CreditBackButton":
-			UnityEngine.Object.Destroy(this.credit);
-			this.newGO.SetActiveRecursively(true);
-			this.currentState = "CancelButton";
+			Destroy(credit);
+			newGO.SetActiveRecursively(true);
+			currentState = "CancelButton";
 			break;
 		case "HelpBackButton":
-			UnityEngine.Object.Destroy(this.helpScreen);
-			this.newGO.SetActiveRecursively(true);
-			this.currentState = "CancelButton";
+			Destroy(helpScreen);
+			newGO.SetActiveRecursively(true);
+			currentState = "CancelButton";
 			break;
 		case "HelpBackwardButton":
 			// ind stays within 0 to 7 and is kept across help screen openings, so help reopens on
 			// the last page shown.
-			if (this.ind > 0)
+			if (ind > 0)
 			{
-				this.ind--;
+				ind--;
 			}
-			GameObject.FindGameObjectWithTag("Help").GetComponent<HelpScreen>().SetIndex(this.ind);
-			this.currentState = "HelpBackButton";
+			GameObject.FindGameObjectWithTag("Help").GetComponent<HelpScreen>().SetIndex(ind);
+			currentState = "HelpBackButton";
 			break;
 		case "HelpForwardButton":
-			if (this.ind < 7)
+			if (ind < 7)
 			{
-				this.ind++;
+				ind++;
 			}
-			GameObject.FindGameObjectWithTag("Help").GetComponent<HelpScreen>().SetIndex(this.ind);
-			this.currentState = "HelpBackButton";
+			GameObject.FindGameObjectWithTag("Help").GetComponent<HelpScreen>().SetIndex(ind);
+			currentState = "HelpBackButton";
 			break;
 		}
 		// Runs after every case that does not return early, so each handled press plays the click
 		// sound and sets clickedThisFrame.
 		GameObject.FindGameObjectWithTag("SoundHandler").GetComponent<SoundHandler>().Play("Selectingoptions", false);
-		this.clickedThisFrame = true;
+		clickedThisFrame = true;
 	}
 
 	/// <summary>
@@ -347,8 +347,8 @@ public class PageController : MonoBehaviour
 	/// </summary>
 	private void DeactivateMenu()
 	{
-		UnityEngine.Object.Destroy(GameObject.Find("MainMenu"));
-		this.ActivateLoading();
+		Destroy(GameObject.Find("MainMenu"));
+		ActivateLoading();
 	}
 
 	/// <summary>
@@ -356,11 +356,11 @@ public class PageController : MonoBehaviour
 	/// </summary>
 	public void SetPauseScreenControl()
 	{
-		this.pauseScreen = GameObject.FindGameObjectWithTag("PauseMenu");
+		pauseScreen = GameObject.FindGameObjectWithTag("PauseMenu");
 	}
 
 	private void ActivateLoading()
 	{
-		UnityEngine.Object.Instantiate(this.loadPref);
+		Instantiate(loadPref);
 	}
 }

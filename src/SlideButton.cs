@@ -31,11 +31,11 @@ public class SlideButton : MonoBehaviour
 
 	private void Start()
 	{
-		base.renderer.material = new Material("Shader \"Alpha Blended\" {Properties {\t_MainTex (\"Particle Texture\", 2D) = \"white\" {}}Category {\tTags { \"Queue\"=\"Transparent\" \"IgnoreProjector\"=\"True\" \"RenderType\"=\"Transparent\" }Blend SrcAlpha OneMinusSrcAlpha\tCull Off Lighting Off ZWrite Off Fog { Color (0,0,0,0) }BindChannels {\t\tBind \"Color\", color\t\tBind \"Vertex\", vertex\t\tBind \"TexCoord\", texcoord }\tSubShader {\tPass {\tSetTexture [_MainTex] {\tcombine texture * primary\t}\t}}}}");
-		base.renderer.material.mainTexture = (Resources.Load(this._texture) as Texture);
+		renderer.material = new Material("Shader \"Alpha Blended\" {Properties {\t_MainTex (\"Particle Texture\", 2D) = \"white\" {}}Category {\tTags { \"Queue\"=\"Transparent\" \"IgnoreProjector\"=\"True\" \"RenderType\"=\"Transparent\" }Blend SrcAlpha OneMinusSrcAlpha\tCull Off Lighting Off ZWrite Off Fog { Color (0,0,0,0) }BindChannels {\t\tBind \"Color\", color\t\tBind \"Vertex\", vertex\t\tBind \"TexCoord\", texcoord }\tSubShader {\tPass {\tSetTexture [_MainTex] {\tcombine texture * primary\t}\t}}}}");
+		renderer.material.mainTexture = Resources.Load(_texture) as Texture;
 		// On first start only, a saved volume of zero or below is replaced by defaults of 0.9 SFX
 		// and 0.4 music.
-		if (base.gameObject.name == "BailsButtonLeft" && PlayerPrefs.GetInt("firstSlideBoot") != 1)
+		if (gameObject.name == "BailsButtonLeft" && PlayerPrefs.GetInt("firstSlideBoot") != 1)
 		{
 			if (PlayerPrefs.GetFloat("SFXVolume") <= 0f)
 			{
@@ -47,87 +47,81 @@ public class SlideButton : MonoBehaviour
 			}
 			PlayerPrefs.SetInt("firstSlideBoot", 1);
 		}
-		this._width = base.transform.localScale.x / 360f;
-		this._height = base.transform.localScale.y / 200f;
-		if (base.gameObject.name == "BailsButtonLeft")
+		_width = transform.localScale.x / 360f;
+		_height = transform.localScale.y / 200f;
+		if (gameObject.name == "BailsButtonLeft")
 		{
 			// Places the handle from saved volume: local y = -64 + volume * 100, so 0.9 gives 26;
 			// this assumes Min is -64 and Max 36.
-			base.transform.localPosition = new Vector3(base.transform.localPosition.x, -64f + PlayerPrefs.GetFloat("SFXVolume") * 100f, base.transform.localPosition.z);
+			transform.localPosition = new Vector3(transform.localPosition.x, -64f + PlayerPrefs.GetFloat("SFXVolume") * 100f, transform.localPosition.z);
 		}
-		else if (base.gameObject.name == "BailsButtonRight")
+		else if (gameObject.name == "BailsButtonRight")
 		{
-			base.transform.localPosition = new Vector3(base.transform.localPosition.x, -64f + PlayerPrefs.GetFloat("MusicVolume") * 100f, base.transform.localPosition.z);
+			transform.localPosition = new Vector3(transform.localPosition.x, -64f + PlayerPrefs.GetFloat("MusicVolume") * 100f, transform.localPosition.z);
 		}
-		Vector3 vector = Camera.main.WorldToViewportPoint(base.transform.position);
-		this._boundingBox = new Rect(vector.x - this._width / 2f, vector.y - this._height / 2f, this._width, this._height);
-		UnityEngine.Debug.Log(string.Concat(new object[]
-		{
-			"SFX: ",
-			PlayerPrefs.GetFloat("SFXVolume"),
-			"Music",
-			PlayerPrefs.GetFloat("MusicVolume")
-		}));
+		Vector3 vpCenter = Camera.main.WorldToViewportPoint(transform.position);
+		_boundingBox = new Rect(vpCenter.x - _width / 2f, vpCenter.y - _height / 2f, _width, _height);
+		Debug.Log("SFX: " + PlayerPrefs.GetFloat("SFXVolume") + "Music" + PlayerPrefs.GetFloat("MusicVolume"));
 	}
 
 	private void Update()
 	{
-		if (this._enabled)
+		if (_enabled)
 		{
-			if (this.slideType == SlideType.HorizontalSlide)
+			if (slideType == SlideType.HorizontalSlide)
 			{
 				// _percentage uses world position while dragging moves local position, so the two
 				// only match if the parent adds no offset or scale.
-				this._percentage = (base.transform.position.x - this.Min) / (this.Max - this.Min);
+				_percentage = (transform.position.x - Min) / (Max - Min);
 			}
-			else if (this.slideType == SlideType.VerticalSlide)
+			else if (slideType == SlideType.VerticalSlide)
 			{
-				this._percentage = (base.transform.position.y - this.Min) / (this.Max - this.Min);
+				_percentage = (transform.position.y - Min) / (Max - Min);
 			}
 			if (Input.GetMouseButtonDown(0))
 			{
-				Vector2 b = Camera.main.ScreenToViewportPoint(Input.mousePosition);
-				if (this._boundingBox.Contains(b))
+				Vector2 mouseAsViewport = Camera.main.ScreenToViewportPoint(Input.mousePosition);
+				if (_boundingBox.Contains(mouseAsViewport))
 				{
 					print("selected");
-					this._selected = true;
+					_selected = true;
 				}
 			}
-			if (Input.GetMouseButtonUp(0) && this._selected)
+			if (Input.GetMouseButtonUp(0) && _selected)
 			{
 				// The hit box is rebuilt only on release, so a new drag must start on the handle's
 				// final position.
-				this.Moved();
-				this._selected = false;
+				Moved();
+				_selected = false;
 			}
-			if (this._selected)
+			if (_selected)
 			{
 				// Depth is the handle's distance from the camera, so the touch maps onto the
 				// handle's plane.
-				Vector3 vector = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, base.transform.localPosition.z - Camera.main.transform.position.z));
-				if (vector.y <= this.Max && vector.y >= this.Min)
+				Vector3 mouseWorld = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, transform.localPosition.z - Camera.main.transform.position.z));
+				if (mouseWorld.y <= Max && mouseWorld.y >= Min)
 				{
-					base.transform.localPosition = new Vector3(base.transform.localPosition.x, vector.y, base.transform.localPosition.z);
+					transform.localPosition = new Vector3(transform.localPosition.x, mouseWorld.y, transform.localPosition.z);
 				}
-				else if (vector.y > this.Max)
+				else if (mouseWorld.y > Max)
 				{
-					base.transform.localPosition = new Vector3(base.transform.localPosition.x, this.Max, base.transform.localPosition.z);
+					transform.localPosition = new Vector3(transform.localPosition.x, Max, transform.localPosition.z);
 				}
 				else
 				{
-					base.transform.localPosition = new Vector3(base.transform.localPosition.x, this.Min, base.transform.localPosition.z);
+					transform.localPosition = new Vector3(transform.localPosition.x, Min, transform.localPosition.z);
 				}
 				// Distance from Min, rounded to whole units, divided by 100 gives the volume: y =
 				// 26 with Min -64 gives 90, which is 0.9.
-				float num = Mathf.Abs(this.Min - base.transform.localPosition.y);
-				num = Mathf.Round(num);
-				if (base.gameObject.name == "BailsButtonLeft")
+				float distanceFromMin = Mathf.Abs(Min - transform.localPosition.y);
+				distanceFromMin = Mathf.Round(distanceFromMin);
+				if (gameObject.name == "BailsButtonLeft")
 				{
-					GameObject.FindGameObjectWithTag("SoundManager").GetComponent<SoundManager>().SetSFXVolume(num / 100f);
+					GameObject.FindGameObjectWithTag("SoundManager").GetComponent<SoundManager>().SetSFXVolume(distanceFromMin / 100f);
 				}
-				else if (base.gameObject.name == "BailsButtonRight")
+				else if (gameObject.name == "BailsButtonRight")
 				{
-					GameObject.FindGameObjectWithTag("SoundManager").GetComponent<SoundManager>().SetMusicVolume(num / 100f);
+					GameObject.FindGameObjectWithTag("SoundManager").GetComponent<SoundManager>().SetMusicVolume(distanceFromMin / 100f);
 				}
 			}
 		}
@@ -138,9 +132,9 @@ public class SlideButton : MonoBehaviour
 	/// </summary>
 	public void Moved()
 	{
-		this._width = base.transform.localScale.x / 360f;
-		this._height = base.transform.localScale.y / 200f;
-		Vector3 vector = Camera.main.WorldToViewportPoint(base.transform.position);
-		this._boundingBox = new Rect(vector.x - this._width / 2f, vector.y - this._height / 2f, this._width, this._height);
+		_width = transform.localScale.x / 360f;
+		_height = transform.localScale.y / 200f;
+		Vector3 vpCenter = Camera.main.WorldToViewportPoint(transform.position);
+		_boundingBox = new Rect(vpCenter.x - _width / 2f, vpCenter.y - _height / 2f, _width, _height);
 	}
 }
