@@ -196,9 +196,9 @@ public class BallGenerator : MonoBehaviour
 			float  lPos = Random.Range(4.8f, 9.5f);
 			for(int i = 0; i < 3; i++)
 			{
-				float z_pos = Random.Range(tPos, tPos + (-1f*minFreezeX + maxFreezeX)/3f);
+				float x_pos = Random.Range(tPos, tPos + (-1f*minFreezeX + maxFreezeX)/3f);
 				lPos = Random.Range(4.8f, 9.5f);
-				GameObject ball = (GameObject)Instantiate (ballPref, triggerPos + new Vector3(z_pos, lPos, zPos), Quaternion.identity);
+				GameObject ball = (GameObject)Instantiate (ballPref, triggerPos + new Vector3(x_pos, lPos, zPos), Quaternion.identity);
 				ball.rigidbody.constraints = RigidbodyConstraints.FreezePosition;
 				tPos += (-1f*minFreezeX+maxFreezeX)/3f;
 			}

@@ -5,7 +5,7 @@ public class MoveWithMouse : MonoBehaviour
 /*****************************************************************************************/
 //!	メンバ変数
 /*****************************************************************************************/
-	TrailRenderer	_trial;									//!< トレイル用オブジェクト
+	TrailRenderer	_trail;									//!< トレイル用オブジェクト
 
 
 /*****************************************************************************************/
@@ -14,21 +14,21 @@ public class MoveWithMouse : MonoBehaviour
 	private void Start()
 	{
 		// Assumes a TrailRenderer on the same object; without one, this line throws.
-		_trial	= GetComponent<TrailRenderer>();
+		_trail	= GetComponent<TrailRenderer>();
 		
-		_trial.enabled	= false;
+		_trail.enabled	= false;
 	}
 	
 	private void Update()
 	{
 		// マウスの座標を取得する
-		Vector3 screenToWorld	= Input.mousePosition;
+		Vector3 mousePosition	= Input.mousePosition;
 		
 		// マウスのワールド座標を取得する
 		Vector3 pos = Camera.main.ScreenToWorldPoint(
 			new Vector3(
-				screenToWorld.x,
-				screenToWorld.y,
+				mousePosition.x,
+				mousePosition.y,
 				transform.position.z - Camera.main.transform.position.z
 			)
 		);
@@ -42,19 +42,19 @@ public class MoveWithMouse : MonoBehaviour
 		// While the game is over or paused, the trail is forced off and clicks are ignored.
 		if(BallGenerator.gameOver || Time.timeScale == 0)
 		{
-			_trial.enabled = false;
+			_trail.enabled = false;
 			return;
 		}
 		
 		
 		if(Event.current.type == EventType.MouseDown)
 		{
-			_trial.enabled = true;
+			_trail.enabled = true;
 		}
 		
 		if(Event.current.type == EventType.MouseUp)
 		{
-			_trial.enabled = false;
+			_trail.enabled = false;
 		}
 	}
 }
