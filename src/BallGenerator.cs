@@ -103,7 +103,7 @@ public class BallGenerator : MonoBehaviour
 					
 					// Nine entries with each prop three times give an even one-in-three pick.
 					int[] objectType = {3,5,4,3,4,5,4,5,3};
-					type = objectType[Random.Range(0,9)];
+					type = objectType[Random.Range(0,objectType.Length)];
 					float sctype = Random.Range(0f, 1f);
 					if(sctype > 0.5f)
 					x_location = Random.Range(0f, maxRange);
@@ -148,7 +148,7 @@ public class BallGenerator : MonoBehaviour
 					if(sctype > 0.5f)
 					{
 					GameObject ball3 = null;
-					type = objectType[Random.Range(0,9)];
+					type = objectType[Random.Range(0,objectType.Length)];
 					x_location = Random.Range(minRange, maxRange);		
 			
 					offset += 1.2f;
