@@ -48,8 +48,8 @@ public class AnimationComponent : MonoBehaviour
 	    // Texture scale shows one cell of the sheet; 4 columns and 2 rows give a scale of 0.25 by
 	    // 0.5.
 	    _frameHeight=1f/totalRows;
-		this.renderer.material.mainTextureScale=new Vector2(_frameWidth,_frameHeight);
-		this.renderer.material.mainTextureOffset=new Vector2(0f,1f-_frameHeight);
+		renderer.material.mainTextureScale=new Vector2(_frameWidth,_frameHeight);
+		renderer.material.mainTextureOffset=new Vector2(0f,1f-_frameHeight);
 		
 		// Without named clips the whole sheet, frames 1 to totalFrames, plays as one loop.
 		if(animations==null || animations.Length==0)
@@ -176,7 +176,7 @@ public class AnimationComponent : MonoBehaviour
 			
 		// UV origin is bottom-left, so row 1 sits at offset 1 - frameHeight; row 2 of 4 rows gives
 		// 0.5.
-		this.renderer.material.mainTextureOffset=new Vector2((columnNumber-1)*_frameWidth,1f-(rowNumber*_frameHeight));
+		renderer.material.mainTextureOffset=new Vector2((columnNumber-1)*_frameWidth,1f-(rowNumber*_frameHeight));
 		}
 	}
 	

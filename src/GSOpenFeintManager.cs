@@ -144,7 +144,7 @@ public class GSOpenFeintManager : MonoBehaviour
 		
 		// Writes one line per entry. Null values print as NULL rather than calling ToString on
 		// them.
-		foreach (System.Collections.DictionaryEntry property in properties)
+		foreach (DictionaryEntry property in properties)
 		{
 			keypairs += "Key: " + property.Key.ToString() + ", Value: ";
 			if (property.Value != null)
